@@ -1,0 +1,56 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using System.Xml.XPath;
+using System.Threading;
+
+namespace BasketballHelper
+{
+    public partial class FindTeatherForm : Form
+    {
+        public FindTeatherForm(AccountData ad)
+        {
+            InitializeComponent();
+            m_account = ad;
+        }
+
+        private void FindTeatherForm_Load(object sender, EventArgs e)
+        {
+            Thread t = new Thread(getA);
+            t.Start();
+        }
+
+        private AccountData m_account;
+
+        private void getA()
+        {
+            List<ChiefCoach> aa;
+            aa = new List<ChiefCoach>();
+            GameBO.Employee_SearchChiefCoach(fenlenexNUM.gameSever, m_account, aa);
+
+            List<ChiefCoach> myCC = new List<ChiefCoach>() ;
+            aa.ForEach(d =>
+            {
+                if (d.MainAttackName == "外线进攻" && d.MainDefendName == "包夹内线")
+                {
+                    myCC.Add(d);
+                }
+            });
+            myCC.Sort((a, b) => {
+                int va = a.MainDefend + a.MainAttack;
+                int vb = b.MainDefend + b.MainAttack;
+                if (va != vb)
+                {
+                    if (va > vb)
+                    {
+                        return 1;
+                    }
+                    else { return -1; }
+                }
+                return 0;
+            });
+            Console.WriteLine();
+        }
+    }
+
+}

@@ -1,0 +1,155 @@
+using System;
+using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Net;
+using System.Windows.Forms;
+using System.Net.Security;
+using System.Security.Cryptography.X509Certificates;
+using System.IO.Compression;
+using Microsoft.VisualBasic;
+
+namespace BasketballHelper
+{
+    public class MyWebRR
+    {
+        public bool MySend_Recv(string Method, string url, string Send_Data, ref byte[] Response, CookieContainer myCookieContainer, ref string reStr, bool autoRe, bool Gzip, ref string SeverStr, string @ref = "", bool il = false)
+        //il为是否是图片
+        {
+            bool functionReturnValue = false;
+            HttpWebRequest httpWebRequest = default(HttpWebRequest);
+            HttpWebResponse httpWebResponse = default(HttpWebResponse);
+            Encoding enc = null;
+            try
+            {
+                httpWebRequest = (HttpWebRequest)HttpWebRequest.Create(url);
+            }
+            catch (Exception ex)
+            {
+                functionReturnValue = false;
+                return functionReturnValue;
+            }
+            ServicePointManager.ServerCertificateValidationCallback = new RemoteCertificateValidationCallback(ValidateServerCertificate);
+            httpWebRequest.Timeout = 120000;
+            httpWebRequest.Method = Method;
+            httpWebRequest.AllowAutoRedirect = autoRe;
+            httpWebRequest.Accept = "text/html,application/xhtml+xml,application/xml;q=0.9,*/*;q=0.8";
+            httpWebRequest.Headers.Add(HttpRequestHeader.AcceptCharset, "GB2312,utf-8;q=0.7,*;q=0.7");
+            httpWebRequest.Headers.Add(HttpRequestHeader.AcceptEncoding, "gzip,deflate");
+            httpWebRequest.Headers.Add(HttpRequestHeader.AcceptLanguage, "zh-cn,zh;q=0.5");
+            httpWebRequest.Headers.Add(HttpRequestHeader.CacheControl, "no-cache");
+            httpWebRequest.KeepAlive = true;
+            httpWebRequest.Headers.Add(HttpRequestHeader.KeepAlive, "115");
+            httpWebRequest.Headers.Add(HttpRequestHeader.Pragma, "no-cache");
+            httpWebRequest.UserAgent = "Mozilla/5.0 (Windows; U; Windows NT 5.1; zh-CN; rv:1.9.2.16) Gecko/20110319 Firefox/3.6.16 QQDownload/1.7";
+            if (@ref != "")
+            {
+                httpWebRequest.Referer = @ref;
+            }
+            httpWebRequest.ContentType = "application/x-www-form-urlencoded";
+            httpWebRequest.CookieContainer = myCookieContainer;
+            enc = new ASCIIEncoding();
+            try
+            {
+                try
+                {
+                    byte[] POST = enc.GetBytes(Send_Data);
+                    if (Method == "POST")
+                    {
+                        httpWebRequest.ContentLength = POST.Length;
+                        httpWebRequest.GetRequestStream().Write(POST, 0, POST.Length);
+                    }
+                    httpWebResponse = (HttpWebResponse)((WebRequest)httpWebRequest).GetResponse();
+                    myCookieContainer = httpWebRequest.CookieContainer;
+                    byte[] buff = new byte[256];
+                    System.IO.MemoryStream ms = new System.IO.MemoryStream();
+                    int all = 0;
+                    if (httpWebResponse.ContentEncoding == "gzip")
+                    {
+                        GZipStream zp_Stream = new GZipStream(((WebResponse)httpWebResponse).GetResponseStream(), CompressionMode.Decompress);
+                        while (true)
+                        {
+                            all = zp_Stream.Read(buff, 0, buff.Length);
+                            if (all == 0)
+                            {
+                                break;
+                            }
+                            ms.Write(buff, 0, all);
+                            Application.DoEvents();
+                        }
+                        zp_Stream.Close();
+                    }
+                    else
+                    {
+                        System.IO.Stream _ReciveStream = ((WebResponse)httpWebResponse).GetResponseStream();
+                        while (true)
+                        {
+                            all = _ReciveStream.Read(buff, 0, buff.Length);
+                            if (all == 0)
+                            {
+                                break;
+                            }
+                            ms.Write(buff, 0, all);
+                            Application.DoEvents();
+                        }
+                        _ReciveStream.Close();
+                    }
+                    Response = ms.ToArray();
+                    reStr = Encoding.UTF8.GetString(Response, 0, Response.Length);
+                    reStr = reStr.Replace("\r\n<!-- www.000webhost.com Analytics Code -->" + MyAPI.getStrbyIndex(reStr, "\r\n<!-- www.000webhost.com Analytics Code -->", "<!-- End Of Analytics Code -->\r\n") + "<!-- End Of Analytics Code -->\r\n", "");
+                    SeverStr = httpWebResponse.ResponseUri.Authority;
+                    ms.Close();
+                }
+                catch (Exception ex)
+                {
+                    reStr = "";
+                    Response = null;
+                    functionReturnValue = false;
+                }
+            }
+            finally
+            {
+                httpWebResponse = null;
+            }
+            return functionReturnValue;
+        }
+
+        public object TestReg(string Mystr, string Regular)
+        {
+            string str = Mystr;
+            string reg = Regular;
+            Regex MyReg = new Regex(reg, RegexOptions.IgnoreCase);
+            MatchCollection matches = MyReg.Matches(str);
+            if (matches.Count == 0)
+            {
+                MyReg = null;
+                matches = null;
+                return null;
+            }
+            string[,] tempStrs = new string[matches.Count - 1 + 1, 1];
+            tempStrs = new string[matches.Count - 1 + 1, MyReg.Match(str).Groups.Count - 1 + 1];
+            int i = 0;
+            int k = 0;
+            var _with1=matches;
+            for (i = 0; i <= _with1.Count - 1; i++)
+            {
+            {
+                var _with2 = Information.UBound(tempStrs, 2);
+                for (k = 0; k <= _with2; k++)
+                {
+                    tempStrs[i, k] = _with1[i].Groups[k].ToString();
+                }
+            }
+            }
+            MyReg = null;
+            matches = null;
+            return tempStrs;
+        }
+
+
+        public bool ValidateServerCertificate(object sender, X509Certificate certificate, X509Chain chain, System.Net.Security.SslPolicyErrors sslPolicyErrors)
+        {
+            return sslPolicyErrors == SslPolicyErrors.None;
+        }
+    }
+}
