@@ -32,6 +32,7 @@ namespace BasketballHelper
 
         private void FreeChallengeForm_Load(object sender, EventArgs e)
         {
+            txtCurrent.Text = m_current.GameName;
             GameUIUtil.FillAccountsCombox(comboAccounts,m_allAccounts);
             // The count check guards the assignment, since setting SelectedIndex to 0 on an empty
             // list throws ArgumentOutOfRangeException.

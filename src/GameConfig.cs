@@ -35,6 +35,7 @@ namespace BasketballHelper
             Color.Goldenrod
         };
 
+        public static readonly string LoginUrl = "Login.aspx";
         public static readonly string LeftpageUrl = "Left.aspx";
         public static readonly string DefaultPageUrl = "Default.aspx";
         public static readonly string TrainingPageUrl = "Players/Training.aspx";

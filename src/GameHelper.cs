@@ -9,7 +9,6 @@ using System.Web;
 using Newtonsoft.Json;
 
 using Org.Zenravia.Tools;
-using Cache;
 
 namespace BasketballHelper
 {

@@ -1,6 +1,7 @@
 using System;
+using System.Configuration;
+using System.IO;
 using System.Windows.Forms;
-using LogBO;
 
 namespace BasketballHelper
 {
@@ -16,10 +17,28 @@ namespace BasketballHelper
             AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler(CurrentDomain_UnhandledException);
             Application.ThreadException += Application_ThreadException;
             AppDomain.CurrentDomain.ProcessExit += new EventHandler(CurrentDomain_ProcessExit);
+            fenlenexNUM.gameSever = ConfigurationManager.AppSettings["GameServer"];
+            DeleteUpdater(new ArgumentCollection(Environment.GetCommandLineArgs(), 1));
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             Application.Run(new LaunchForm());
             LogBO.MainLog.Info("Application End");
+        }
+
+        //升级程序重新启动本程序时带 /update /del:升级程序副本
+        static void DeleteUpdater(ArgumentCollection args)
+        {
+            string strFile = args.GetParameter("del").Value;
+            if (!args.HasFlag("update") || string.IsNullOrEmpty(strFile))
+                return;
+            try
+            {
+                File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, strFile));
+            }
+            catch (Exception ex)
+            {
+                LogBO.ExceptionLog.Error("删除升级程序失败", ex);
+            }
         }
 
         static void Application_ThreadException(object sender, System.Threading.ThreadExceptionEventArgs e)

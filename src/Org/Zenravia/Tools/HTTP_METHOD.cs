@@ -1,0 +1,8 @@
+namespace Org.Zenravia.Tools
+{
+    public enum HTTP_METHOD
+    {
+        GET,
+        POST
+    }
+}
