@@ -416,6 +416,9 @@ namespace BasketballHelper
             }
             else
             {
+                // Selecting the batch tab first keeps it shown once the single tab is gone;
+                // Mono's TabControl leaves a page hidden when it only slides into the selected slot.
+                mainTab.SelectedTab = tabPageBatch;
                 mainTab.TabPages.Remove(tabPageSingle);
             }
             // The list is filled in both modes, so in single mode the batch tab still offers every

@@ -147,6 +147,8 @@ namespace BasketballHelper
             this.txtUserName.Name = "txtUserName";
             this.txtUserName.Size = new Size(100, 21);
             this.txtUserName.TabIndex = 1;
+            this.txtUserName.TextChanged += new EventHandler(this.txtUserName_TextChanged);
+            this.txtUserName.KeyPress += new KeyPressEventHandler(this.txtUserName_KeyPress);
             // 
             // txtPassword
             // 
@@ -155,6 +157,7 @@ namespace BasketballHelper
             this.txtPassword.PasswordChar = '*';
             this.txtPassword.Size = new Size(100, 21);
             this.txtPassword.TabIndex = 2;
+            this.txtPassword.KeyPress += new KeyPressEventHandler(this.txtPassword_KeyPress);
             // 
             // btnLogin
             // 
@@ -179,6 +182,7 @@ namespace BasketballHelper
             this.Name = "LoginForm";
             this.StartPosition = FormStartPosition.CenterParent;
             this.Load += new EventHandler(this.LoginForm_Load);
+            this.KeyPress += new KeyPressEventHandler(this.LoginForm_KeyPress);
             this.mainPannel.ResumeLayout(false);
             this.mainPannel.PerformLayout();
             this.ResumeLayout(false);

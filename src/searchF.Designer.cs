@@ -241,11 +241,14 @@ namespace BasketballHelper
 
         private void Button1_Click(object sender, EventArgs e)
         {
-            BasketballHelper.Properties.Settings.Default.searchSET.Clear();
+            // A new collection is assigned, since Mono saves a setting only when it is set, not
+            // when the collection it holds is changed in place.
+            StringCollection conditions = new StringCollection();
             foreach (object i in ListBox1.Items)
             {
-                BasketballHelper.Properties.Settings.Default.searchSET.Add(Conversions.ToString(i));
+                conditions.Add(Conversions.ToString(i));
             }
+            BasketballHelper.Properties.Settings.Default.searchSET = conditions;
             BasketballHelper.Properties.Settings.Default.Save();
             AppSettings.Current.Save();
             this.Dispose();
