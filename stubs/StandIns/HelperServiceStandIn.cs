@@ -39,7 +39,7 @@ namespace StandIns
             request.LoadXml(CryptoUtil.AESDecrypt(form["q"] ?? string.Empty, GlobalConfig.AESKeyAuthRequest, GlobalConfig.AESIV));
             XmlElement root = request.DocumentElement;
             string action = Field(root, "action");
-            string verify = Escape(Field(root, "verifycode"));
+            string verify = SecurityElement.Escape(Field(root, "verifycode"));
             Console.WriteLine("helper service: {0} from {1} refused", action, Field(root, "username"));
 
             string body;
@@ -69,11 +69,6 @@ namespace StandIns
         {
             XmlElement e = root[name];
             return e == null ? string.Empty : e.InnerText;
-        }
-
-        private static string Escape(string s)
-        {
-            return SecurityElement.Escape(s);
         }
     }
 }
