@@ -297,7 +297,14 @@ namespace BasketballHelper
         {
             if (this.InvokeRequired)
             {
-                this.BeginInvoke(new OnAccountLoggedCallback(OnAccountLogged), new object[] { nIndex, bFinished });
+                try
+                {
+                    this.BeginInvoke(new OnAccountLoggedCallback(OnAccountLogged), new object[] { nIndex, bFinished });
+                }
+                catch (InvalidOperationException)
+                {
+                    // 窗口已关闭
+                }
                 return;
             }
             if (nIndex >= 0)

@@ -46,6 +46,23 @@ namespace BasketballHelper.Tests
         }
 
         [Fact]
+        public void AfterASuccessfulSignInTheMainWindowShowsAndItsClosingEndsTheProgram()
+        {
+            m_standIns.SignInHelper();
+            LaunchForm launch = new LaunchForm();
+            launch.Show();
+            LoginForm login = Ui.Find<LoginForm>();
+            Ui.Call(login, "OnLoginResult", new ResultEntity() { BoolResult = true });
+            Assert.True(login.IsDisposed);
+            Assert.True(My.MyProject.Forms.Form1.Visible);
+            Assert.False(launch.IsDisposed);
+            Ui.WaitFor(() => My.MyProject.Forms.Form1.btnLogin.Enabled);
+
+            My.MyProject.Forms.Form1.Close();
+            Assert.True(launch.IsDisposed);
+        }
+
+        [Fact]
         public void EnterInThePasswordBoxSignsInAndTheRefusalReachesTheStateLabel()
         {
             TextBox name = Get<TextBox>("txtUserName");
@@ -68,6 +85,8 @@ namespace BasketballHelper.Tests
             StandInsRunning.PointHelperServiceAt("http://127.0.0.1:" + StandInsRunning.FreePort() + "/");
             Button login = Get<Button>("btnLogin");
             Label state = Get<Label>("lblState");
+            Get<TextBox>("txtUserName").Text = "";
+            Get<TextBox>("txtPassword").Text = "";
 
             login.PerformClick();
             Assert.Equal("用户名不能为空", state.Text);

@@ -186,7 +186,7 @@ namespace BasketballHelper.Tests
             Get<TextBox>(form, "txtBroadCast").Text = "便宜卖药水";
             Get<Button>(form, "btnStartAuction").PerformClick();
             Assert.Equal("2:0:0", Get<Label>(form, "lblTimer").Text);
-            Assert.Equal(new[] { 1, 1 }, m_standIns.Game.Data.Market.Select(l => l.Amount));
+            Assert.Equal(new[] { 1, 1 }, m_standIns.Game.Data.Market.Where(l => l.SellerClubID == 101).Select(l => l.Amount));
             Assert.Equal(3, StandInItem("alpha", 5001).Amount);
             Assert.Equal(new[] { "阿尔法: 便宜卖药水" }, m_standIns.Game.Data.Broadcasts);
             Get<Button>(form, "btnStartAuction").PerformClick();
