@@ -336,6 +336,8 @@ namespace BasketballHelper.Tests
         [Fact]
         public void ScoutSettingsAreKept()
         {
+            Properties.Settings.Default.searchSET = new System.Collections.Specialized.StringCollection();
+            Properties.Settings.Default.Save();
             Open();
             searchF form = Open<searchF>(m_main.btnScout);
             form.ComboBox1.SelectedIndex = 2;
