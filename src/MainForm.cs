@@ -399,16 +399,17 @@ namespace BasketballHelper
         private void btnCharge_Click(object sender, EventArgs e)
         {
             AccountData ad = CurrentAccount;
-            if (ad == null)
-                return;
-            ChargeForm form = new ChargeForm(ad, new List<AccountData>(DataCenter.Current.AccountDatas));
-            form.Charged += new ChargeForm.ChargedHandler(ChargeForm_Charged);
-            form.Show(this);
+            if (ad != null)
+                ShowCharge(new ChargeForm(ad, new List<AccountData>(DataCenter.Current.AccountDatas)));
         }
 
         private void btnChargeBatch_Click(object sender, EventArgs e)
         {
-            ChargeForm form = new ChargeForm(new List<AccountData>(DataCenter.Current.AccountDatas));
+            ShowCharge(new ChargeForm(new List<AccountData>(DataCenter.Current.AccountDatas)));
+        }
+
+        private void ShowCharge(ChargeForm form)
+        {
             form.Charged += new ChargeForm.ChargedHandler(ChargeForm_Charged);
             form.Show(this);
         }

@@ -394,7 +394,7 @@ namespace StandIns
             while (target < Data.AbilityMax && GameUtil.CalculateNeedTrainPoint(current, target + 1) <= account.TrainPoint)
                 target++;
             if (target == current && current < Data.AbilityMax)
-                return Answer(0, AbilityNames[index] + " 训练点不足", account.TrainPoint);
+                return Answer(0, AbilityNames[index] + " 训练点不足");
             long cost = GameUtil.CalculateNeedTrainPoint(current, target);
             account.TrainPoint -= cost;
             player.Abilities[index][0] = target;
