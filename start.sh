@@ -15,7 +15,7 @@ trap 'kill $standins' EXIT
 cd "$out"
 printf '<!--OK-->\r\n^http://127.0.0.1:8701/$' > serverlist.txt
 if [ -z "${DISPLAY:-}" ]; then
-  xvfb-run -a mono BasketballHelper.exe "$@"
+  xvfb-run -a mono 篮球全明星全能助手.exe "$@"
 else
-  mono BasketballHelper.exe "$@"
+  mono 篮球全明星全能助手.exe "$@"
 fi

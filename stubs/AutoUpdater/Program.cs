@@ -18,7 +18,7 @@ namespace AutoUpdater
         public static int Main(string[] args)
         {
             UpdateInfo info = new UpdateInfo(new XPathDocument(args[0]).CreateNavigator());
-            string exe = Path.Combine(info.BaseDir.Replace('\\', Path.DirectorySeparatorChar), info.StartExe);
+            string exe = Path.GetFullPath(Path.Combine(info.BaseDir.Replace('\\', Path.DirectorySeparatorChar), info.StartExe));
             if (!File.Exists(exe))
             {
                 Say(string.Format("{0} {1}: {2} not found in {3}, nothing started", info.Title, info.VersionTo, info.StartExe, info.BaseDir));

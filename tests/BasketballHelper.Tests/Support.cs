@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -69,6 +70,24 @@ namespace BasketballHelper.Tests
         {
             Helper.Dispose();
             Game.Dispose();
+        }
+    }
+
+    /// <summary>
+    /// What Linux's /proc tells of another process, where Mono's Process tells nothing.
+    /// </summary>
+    public static class Proc
+    {
+        public static string Read(Process p, string file)
+        {
+            try
+            {
+                return File.ReadAllText("/proc/" + p.Id + "/" + file);
+            }
+            catch (IOException)
+            {
+                return "";
+            }
         }
     }
 

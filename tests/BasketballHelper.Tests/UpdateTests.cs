@@ -42,7 +42,7 @@ namespace BasketballHelper.Tests
         {
             XmlDocument doc = new XmlDocument();
             doc.LoadXml("<root><Result>true</Result><NewVersion><Version>v1.9</Version><VersionCode>" + versionCode + "</VersionCode>"
-                + "<UpdateUrl>http://127.0.0.1:1/u/</UpdateUrl><FileList><File><Name>BasketballHelper.exe</Name><Url>http://127.0.0.1:1/u/BasketballHelper.exe</Url>"
+                + "<UpdateUrl>http://127.0.0.1:1/u/</UpdateUrl><FileList><File><Name>" + GlobalConfig.HelperMainExe + "</Name><Url>http://127.0.0.1:1/u/" + GlobalConfig.HelperMainExe + "</Url>"
                 + "<Size>1234</Size><Hash>abc</Hash></File></FileList><UpdateUrlList><UpdateUrl>http://127.0.0.1:1/u/</UpdateUrl>"
                 + "<UpdateUrl>http://127.0.0.1:2/u/</UpdateUrl></UpdateUrlList></NewVersion></root>");
             return doc.CreateNavigator();
@@ -60,14 +60,19 @@ namespace BasketballHelper.Tests
             Assert.Equal("http://127.0.0.1:1/u/", info.UpdateUrl);
             Assert.Equal(new[] { "http://127.0.0.1:1/u/", "http://127.0.0.1:2/u/" }, info.UpdateUrls);
             FileEntityBase file = info.FileList.Single();
-            Assert.Equal("BasketballHelper.exe|http://127.0.0.1:1/u/BasketballHelper.exe|1234|abc", string.Join("|", file.Name, file.Url, file.Size, file.Hash));
+            Assert.Equal(GlobalConfig.HelperMainExe + "|http://127.0.0.1:1/u/" + GlobalConfig.HelperMainExe + "|1234|abc", string.Join("|", file.Name, file.Url, file.Size, file.Hash));
             Assert.Equal(GlobalConfig.HelperMainExe, info.StartExe);
             string copy = info.StartParam.Substring(info.StartParam.IndexOf(':') + 1);
             Assert.Equal("/update /del:" + copy, info.StartParam);
             Assert.True(File.Exists(Path.Combine(m_dir, copy)));
 
-            Ui.WaitFor(() => File.Exists(UpdaterLog) && File.ReadAllText(UpdaterLog).Contains(GlobalConfig.HelperMainExe + " not found"), 60000);
+            //the updater starts the program again, which deletes the copy and stays at its sign-in
+            Ui.WaitFor(() => !File.Exists(Path.Combine(m_dir, copy)), 60000);
+            Process[] restarted = Process.GetProcesses().Where(p => Proc.Read(p, "cmdline").Contains(GlobalConfig.HelperMainExe + "\0/update\0/del:" + copy)).ToArray();
+            Assert.Single(restarted);
+            restarted[0].Kill();
         }
+
 
         [Fact]
         public void EqualOrOlderVersionWritesAndStartsNothing()
@@ -84,7 +89,7 @@ namespace BasketballHelper.Tests
         {
             string copy = Path.Combine(m_dir, "AutoUpdater.2.exe");
             File.WriteAllText(copy, "");
-            ProcessStartInfo psi = new ProcessStartInfo("mono", "BasketballHelper.exe /update /del:AutoUpdater.2.exe");
+            ProcessStartInfo psi = new ProcessStartInfo("mono", GlobalConfig.HelperMainExe + " /update /del:AutoUpdater.2.exe");
             psi.WorkingDirectory = m_dir;
             psi.UseShellExecute = false;
             using (Process program = Process.Start(psi))
