@@ -22,6 +22,8 @@ namespace BasketballHelper
             if (!IsHandleCreated)
             {
                 CreateHandle();
+                //Mono 的计时器（如文本框光标闪烁）要等主窗口载入后才触发，之前消息循环空转；本窗口不显示，在此载入
+                OnCreateControl();
                 value = false;
                 ShowLogin();
             }

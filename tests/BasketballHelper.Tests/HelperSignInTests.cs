@@ -1,5 +1,7 @@
 using System;
+using System.Diagnostics;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using StandIns;
 using Xunit;
@@ -43,6 +45,32 @@ namespace BasketballHelper.Tests
 
             login.Close();
             Assert.True(launch.IsDisposed);
+        }
+
+        [Fact]
+        public void TheStartedProgramIdlesAtTheSignIn()
+        {
+            ProcessStartInfo psi = new ProcessStartInfo("mono", GlobalConfig.HelperMainExe);
+            psi.WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            psi.UseShellExecute = false;
+            using (Process program = Process.Start(psi))
+            {
+                try
+                {
+                    //past its start, a second in which it uses under a fifth of a second of processor time
+                    Ui.WaitFor(() =>
+                    {
+                        long before = Proc.CpuTicks(program);
+                        Thread.Sleep(1000);
+                        return Proc.CpuTicks(program) - before < 20;
+                    });
+                    Assert.False(program.HasExited);
+                }
+                finally
+                {
+                    program.Kill();
+                }
+            }
         }
 
         [Fact]

@@ -89,6 +89,15 @@ namespace BasketballHelper.Tests
                 return "";
             }
         }
+
+        /// <summary>
+        /// Processor time used so far, user and system, in clock ticks (a hundredth of a second).
+        /// </summary>
+        public static long CpuTicks(Process p)
+        {
+            string[] stat = Read(p, "stat").Split(')')[1].Split(' ');
+            return long.Parse(stat[12]) + long.Parse(stat[13]);
+        }
     }
 
     /// <summary>
