@@ -251,7 +251,8 @@ namespace BasketballHelper
             try
             {
                 // When the countdown reaches "0:0:0", SaleItem resets it to "2:0:0" and the timer
-                // stays on. Exceptions are ignored, so a failed tick leaves both timers running.
+                // stays on. A failed run is logged; its countdown was already reset, so both timers
+                // go on and the next run comes a full cycle later.
                 if (this.lblTimer.Text == "0:0:0")
                 {
                     this.SaleItem();
@@ -261,8 +262,9 @@ namespace BasketballHelper
                     this.lblTimer.Text = MyAPI.getDjs(this.lblTimer.Text);
                 }
             }
-            catch (global::System.Exception)
+            catch (global::System.Exception ex)
             {
+                LogBO.ExceptionLog.Error("定时拍卖异常", ex);
             }
         }
 
@@ -283,11 +285,16 @@ namespace BasketballHelper
                 if (this.onoff)
                 {
                     this.SaleItem();
-                    // The button changes to "stop" only when automatic re-listing is ticked; onoff
-                    // has flipped either way.
-                    if (this.chkAutoReAuction.Checked)
+                    // The button changes to "stop" only when automatic re-listing is ticked and the
+                    // run was not stopped while listing; otherwise the run is over and the next
+                    // click starts a new one.
+                    if (this.onoff && this.chkAutoReAuction.Checked)
                     {
                         this.btnStartAuction.Text = "停止拍卖";
+                    }
+                    else
+                    {
+                        this.onoff = false;
                     }
                 }
                 else
@@ -314,11 +321,18 @@ namespace BasketballHelper
             bool flag = this.chkAutoBroadcast.Checked;
             bool flag2 = this.chkAutoReAuction.Checked;
             this.m_BroadcastMsg = this.txtBroadCast.Text;
+            // The countdown restarts before listing, so a tick while the loop runs only counts down
+            // and starts no second run.
+            this.lblTimer.Text = "2:0:0";
             for (int i = 0; i < num3; i++)
             {
                 // Lets the window process messages between listings so it stays responsive; clicks
-                // made during the loop can run here.
+                // made during the loop can run here, and a stop ends the run with its timers off.
                 Application.DoEvents();
+                if (!this.onoff)
+                {
+                    return;
+                }
                 GameBO.Bag_SaleItem(fenlenexNUM.gameSever, this.m_account, this.m_item.ItemID, price, amount);
             }
             if (flag && (this.m_BroadcastMsg != "这里输入广播词"))

@@ -143,7 +143,14 @@ namespace BasketballHelper
             {
                 OnSingleChargeResultCallback d = new OnSingleChargeResultCallback(OnSingleChargeResult);
                 // Invoke is synchronous: the worker waits here until the label has been updated.
-                this.Invoke(d, new object[] { result, nResetDay });
+                // A window closed while the charge ran takes no result; Invoke then throws.
+                try
+                {
+                    this.Invoke(d, new object[] { result, nResetDay });
+                }
+                catch (InvalidOperationException) when (this.IsDisposed)
+                {
+                }
             }
             else
             {
@@ -185,7 +192,13 @@ namespace BasketballHelper
             if (this.InvokeRequired)
             {
                 OnBatchChargeResultCallback d = new OnBatchChargeResultCallback(OnBatchChargeResult);
-                this.Invoke(d, new object[] { ad, result, nResetDay });
+                try
+                {
+                    this.Invoke(d, new object[] { ad, result, nResetDay });
+                }
+                catch (InvalidOperationException) when (this.IsDisposed)
+                {
+                }
             }
             else
             {
@@ -338,7 +351,7 @@ namespace BasketballHelper
             }
 
             // Removing the single tab and disabling both buttons stops a second charge or
-            // re-import while the worker runs.
+            // re-import while the worker runs; ChargeForBatch enables the buttons again at its end.
             mainTab.TabPages.Remove(tabPageSingle);
             btnChargeBatch.Enabled = false;
             btnImportCard.Enabled = false;
@@ -361,6 +374,18 @@ namespace BasketballHelper
                     icw.Card.CardPassword,
                     ref nDayCount);
                 OnBatchChargeResult(icw.Account, result, nDayCount);
+            }
+            // Every card has been tried, so both buttons come back for another batch.
+            try
+            {
+                this.Invoke(new MethodInvoker(delegate
+                {
+                    btnChargeBatch.Enabled = true;
+                    btnImportCard.Enabled = true;
+                }));
+            }
+            catch (InvalidOperationException) when (this.IsDisposed)
+            {
             }
         }
 
@@ -458,9 +483,9 @@ namespace BasketballHelper
                 return;
             }
 
-            // When both tabs are present, index 0 is the single tab and needs only the narrow
-            // width.
-            if (mainTab.SelectedIndex == 0)
+            // The single tab needs only the narrow width. A batch started from single mode removes
+            // the single tab, and the batch tab then sits at index 0.
+            if (mainTab.SelectedTab == tabPageSingle)
             {
                 this.Width = 245;
             }

@@ -260,6 +260,9 @@ namespace BasketballHelper
                 {
                     btnStartMerge.Text = "停止合成";
                     combin2();
+                    // The run is over, finished or stopped: the next click starts a new one.
+                    m_bIsMerging = false;
+                    btnStartMerge.Text = "开始合成";
                 }
                 else
                 {
@@ -303,18 +306,16 @@ namespace BasketballHelper
                         sResult = "";
                         myWebRR.MySend_Recv("POST", fenlenexNUM.gameSever + "Bag.aspx", strPostData, ref bRecvBody, m_account.Cookies, ref strResult, true, true, ref sResult);
                         string[] s = strResult.Split('|');
-                        if (s.Length > 1)
+                        // An empty answer, from a failed request, counts as a failed merge.
+                        if (s.Length > 1 && s[0].Length >= 10)
                         {
-                            if (s[0].Length >= 10)
-                            {
-                                nSuccessCount = nSuccessCount + 1;
-                                txtResult.Text = txtResult.Text.Replace(MyAPI.getStrbyIndex(txtResult.Text, "\r\n成", " "), "功:" + nSuccessCount);
-                            }
-                            else
-                            {
-                                nFailCount = nFailCount + 1;
-                                txtResult.Text = txtResult.Text.Replace(MyAPI.getStrbyIndex(txtResult.Text, "失", " "), "败:" + nFailCount);
-                            }
+                            nSuccessCount = nSuccessCount + 1;
+                            txtResult.Text = txtResult.Text.Replace(MyAPI.getStrbyIndex(txtResult.Text, "\r\n成", " "), "功:" + nSuccessCount);
+                        }
+                        else
+                        {
+                            nFailCount = nFailCount + 1;
+                            txtResult.Text = txtResult.Text.Replace(MyAPI.getStrbyIndex(txtResult.Text, "失", " "), "败:" + nFailCount);
                         }
                     }
                     catch (Exception ex)
@@ -349,18 +350,16 @@ namespace BasketballHelper
                         myWebRR.MySend_Recv("POST", fenlenexNUM.gameSever + "Bag.aspx", "para=15&prop1=" + itemId + "&prop2=" + itemId + "&luckcard=" + 3 + "&luckCareIDList=" + luckCardIdList
                             + "&isInsure=0&ComposeType=1&itemCount=" + itemCount, ref bRecvBody, m_account.Cookies, ref strResult, true, true, ref sResult);
                         string[] s = strResult.Split('|');
-                        if (s.Length > 1)
+                        // An empty answer, from a failed request, counts as a failed merge.
+                        if (s.Length > 1 && s[0].Length >= 10)
                         {
-                            if (s[0].Length >= 10)
-                            {
-                                nSuccessCount = nSuccessCount + 1;
-                                txtResult.Text = txtResult.Text.Replace(MyAPI.getStrbyIndex(txtResult.Text, "\r\n成", " "), "功:" + nSuccessCount);
-                            }
-                            else
-                            {
-                                nFailCount = nFailCount + 1;
-                                txtResult.Text = txtResult.Text.Replace(MyAPI.getStrbyIndex(txtResult.Text, "失", " "), "败:" + nFailCount);
-                            }
+                            nSuccessCount = nSuccessCount + 1;
+                            txtResult.Text = txtResult.Text.Replace(MyAPI.getStrbyIndex(txtResult.Text, "\r\n成", " "), "功:" + nSuccessCount);
+                        }
+                        else
+                        {
+                            nFailCount = nFailCount + 1;
+                            txtResult.Text = txtResult.Text.Replace(MyAPI.getStrbyIndex(txtResult.Text, "失", " "), "败:" + nFailCount);
                         }
                     }
                     catch (Exception ex)

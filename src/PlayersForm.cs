@@ -406,7 +406,7 @@ namespace BasketballHelper
                         //调用密码输入框输入密码
                         if (GameBO.Account_CheckTowPas(fenlenexNUM.gameSever, sad))
                         {
-                            TowPasForm tp = new TowPasForm(sad.LogAccountDisplay);
+                            using (TowPasForm tp = new TowPasForm(sad.LogAccountDisplay))
                             if (tp.ShowDialog(this) == DialogResult.OK)
                             {
                                 var tWPass = tp.TowPassword;
@@ -436,7 +436,7 @@ namespace BasketballHelper
                         // source.
                         if (GameBO.Account_CheckTowPas(fenlenexNUM.gameSever, dad))
                         {
-                            TowPasForm tp = new TowPasForm(dad.LogAccountDisplay);
+                            using (TowPasForm tp = new TowPasForm(dad.LogAccountDisplay))
                             if (tp.ShowDialog(this) == DialogResult.OK)
                             {
                                 var tWPass = tp.TowPassword;
@@ -463,8 +463,8 @@ namespace BasketballHelper
                         }
 
                         var sb = new StringBuilder();
-                        // After the first failed transfer, later players are not tried and are
-                        // reported as not moved.
+                        // After the first failed or broken transfer, later players are not tried
+                        // and are reported as not moved.
                         var bSaleSuccess = true;
                         foreach (var item in validp)
                         {
@@ -484,7 +484,11 @@ namespace BasketballHelper
                             }
                             catch (Exception exItem)
                             {
+                                // The player may already be listed, so the user is told, and no
+                                // later player is tried.
                                 LogBO.ExceptionLog.Error("转移球员异常", exItem);
+                                bSaleSuccess = false;
+                                sb.AppendFormat("{0}: 转移出现异常， 请尽快进入游戏确认\n", item.Name);
                             }
                         }
                         sb.AppendLine();

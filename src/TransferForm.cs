@@ -156,7 +156,7 @@ namespace BasketballHelper
                         // treated as a wrong password.
                         if (GameBO.Account_CheckTowPas(fenlenexNUM.gameSever, adDest))
                         {
-                            TowPasForm tpForm = new TowPasForm(adDest.LogAccountDisplay);
+                            using (TowPasForm tpForm = new TowPasForm(adDest.LogAccountDisplay))
                             if (tpForm.ShowDialog(this) == DialogResult.OK)
                             {
                                 string strPas = tpForm.TowPassword;
@@ -215,10 +215,11 @@ namespace BasketballHelper
                             }
                             catch (Exception e1)
                             {
-                                // An exception on one item is logged and the loop continues with
-                                // the next item. That item gets no line in the report, and
-                                // nSaleResult is left unchanged.
+                                // The item may already be listed, so it gets a line in the report,
+                                // and as after a failure no later item is listed.
                                 LogBO.ExceptionLog.Error("转移物品异常", e1);
+                                nSaleResult = false;
+                                builder.AppendFormat("{0}: 转移出现异常， 请尽快进入游戏确认\n", item.DisplayName);
                             }
                         }
 
@@ -252,7 +253,7 @@ namespace BasketballHelper
                     {
                         if (GameBO.Account_CheckTowPas(fenlenexNUM.gameSever, adDest))
                         {
-                            TowPasForm tpForm = new TowPasForm(adDest.LogAccountDisplay);
+                            using (TowPasForm tpForm = new TowPasForm(adDest.LogAccountDisplay))
                             if (tpForm.ShowDialog(this) == DialogResult.OK)
                             {
                                 string strPas = tpForm.TowPassword;

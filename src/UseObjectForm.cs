@@ -199,7 +199,12 @@ namespace BasketballHelper
                     }
                     catch (Exception)
                     {
+                        this.txtResult.Text = this.txtResult.Text + "使用失败!\r\n";
                     }
+                    // The run is over, finished or stopped: the next click starts a new one.
+                    this.onoff = false;
+                    this.btnStart.Text = "开始";
+                    this.numAmount.Enabled = true;
                 }
                 else
                 {

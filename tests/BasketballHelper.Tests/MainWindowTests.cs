@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using StandIns;
@@ -194,6 +195,27 @@ namespace BasketballHelper.Tests
         }
 
         [Fact]
+        public void AuctionStoppedWhileListingStaysStopped()
+        {
+            Open();
+            ListBag(0);
+            SelectItem(1023);
+            AuctionForm form = Open<AuctionForm>(m_main.btnAuction);
+            Get<NumericUpDown>(form, "numUnitPrice").Value = 1;
+            Get<NumericUpDown>(form, "numAuctionTimes").Value = 4;
+            Get<TextBox>(form, "txtBroadCast").Text = "卡";
+            Button start = Get<Button>(form, "btnStartAuction");
+            Timer stop = new Timer() { Interval = 1 };
+            stop.Tick += (sender, e) => { stop.Stop(); start.PerformClick(); };
+            stop.Start();
+            start.PerformClick();
+            Assert.Equal("开始拍卖", start.Text);
+            Assert.False(Get<Timer>(form, "timerReAuction").Enabled || Get<Timer>(form, "timerAutoBroadcast").Enabled);
+            Assert.InRange(m_standIns.Game.Data.Market.Count(l => l.SellerClubID == 101), 0, 3);
+            Assert.Empty(m_standIns.Game.Data.Broadcasts);
+        }
+
+        [Fact]
         public void UseSpendsItemsAndOpensGifts()
         {
             Open();
@@ -204,6 +226,11 @@ namespace BasketballHelper.Tests
             Get<Button>(use, "btnStart").PerformClick();
             Assert.Equal("体力药水使用成功!\r\n体力药水使用成功!\r\n", Get<TextBox>(use, "txtResult").Text);
             Assert.Equal(3, StandInItem("alpha", 5001).Amount);
+            Assert.True(Get<NumericUpDown>(use, "numAmount").Enabled);
+            Get<NumericUpDown>(use, "numAmount").Value = 1;
+            Get<Button>(use, "btnStart").PerformClick();
+            Assert.Equal(2, StandInItem("alpha", 5001).Amount);
+            Assert.Equal("开始", Get<Button>(use, "btnStart").Text);
 
             SelectItem(11101);
             UseObjectForm gift = Open<UseObjectForm>(m_main.btnUse);
@@ -288,6 +315,37 @@ namespace BasketballHelper.Tests
             Get<Button>(batch, "btnChargeBatch").PerformClick();
             Ui.WaitFor(() => row.SubItems[2].Text != "");
             Assert.Equal("未付款: " + HelperServiceStandIn.Refusal, row.SubItems[2].Text);
+            Ui.WaitFor(() => Get<Button>(batch, "btnChargeBatch").Enabled);
+            Assert.True(Get<Button>(batch, "btnImportCard").Enabled);
+        }
+
+        [Fact]
+        public void ChargeWindowClosedWhileChargingLeavesTheProgramRunning()
+        {
+            Open();
+            Select(0);
+            AccountData ad = DataCenter.Current.AccountDatas[0];
+            ChargeForm single = Open<ChargeForm>(m_main.btnCharge);
+            ChargeForm batch = Open<ChargeForm>(m_main.btnChargeBatch);
+            single.Close();
+            batch.Close();
+            // The charge threads as the two charge buttons start them, ending after their window closed.
+            Exception error = null;
+            System.Threading.Thread worker = new System.Threading.Thread(() =>
+            {
+                try
+                {
+                    Ui.Call(single, "ChargeForSingle", ad, "CARD1", "PW1");
+                    Ui.Call(batch, "ChargeForBatch", new List<ChargeForm.ChargeItemWrap>() { new ChargeForm.ChargeItemWrap(ad, new ChargeCardItem() { CardID = "CARD2", CardPassword = "PW2" }) });
+                }
+                catch (Exception ex)
+                {
+                    error = ex;
+                }
+            });
+            worker.Start();
+            worker.Join();
+            Assert.Null(error);
         }
 
         [Fact]
