@@ -185,8 +185,13 @@ namespace BasketballHelper
         {
             if (bForceUpdate)
             {
-                ServerList = LoadServerList(true);
-                StoreServerList();
+                //远程无可用列表时保留原有列表和本地文件
+                List<string> lstRemote = LoadServerList(true);
+                if (lstRemote != null && lstRemote.Count > 0)
+                {
+                    ServerList = lstRemote;
+                    StoreServerList();
+                }
             }
             else if (ServerList == null || ServerList.Count == 0)
             {

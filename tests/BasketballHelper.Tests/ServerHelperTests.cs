@@ -63,6 +63,30 @@ namespace BasketballHelper.Tests
         }
 
         [Fact]
+        public void ServerCheckWhileEveryServerIsDownKeepsTheStoredList()
+        {
+            string[] oldDns = (string[])ServerHelper.DnsServer.Clone();
+            string dead = Url(StandInsRunning.FreePort());
+            try
+            {
+                for (int i = 0; i < ServerHelper.DnsServer.Length; i++)
+                    ServerHelper.DnsServer[i] = Url(StandInsRunning.FreePort());
+                StandInsRunning.PointHelperServiceAt(dead);
+                string stored = File.ReadAllText(ServerHelper.ServerConfigLocal);
+
+                // The sign-in's first step finds no live server, listed or in the directory.
+                GameHelper.CheckServerValid();
+                Assert.Equal(stored, File.ReadAllText(ServerHelper.ServerConfigLocal));
+                Assert.Equal(new[] { dead }, ServerHelper.ServerList);
+            }
+            finally
+            {
+                Array.Copy(oldDns, ServerHelper.DnsServer, oldDns.Length);
+                ServerHelper.CurrentDnsServer = string.Empty;
+            }
+        }
+
+        [Fact]
         public void CheckPassesOverADeadServerToALiveOneAndStoresTheChange()
         {
             using (HelperServiceStandIn live = new HelperServiceStandIn(StandInsRunning.FreePort()))
