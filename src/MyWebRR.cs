@@ -64,9 +64,12 @@ namespace BasketballHelper
                     byte[] buff = new byte[256];
                     System.IO.MemoryStream ms = new System.IO.MemoryStream();
                     int all = 0;
-                    if (httpWebResponse.ContentEncoding == "gzip")
+                    // Both encodings the request accepts are unpacked.
+                    if (httpWebResponse.ContentEncoding == "gzip" || httpWebResponse.ContentEncoding == "deflate")
                     {
-                        GZipStream zp_Stream = new GZipStream(((WebResponse)httpWebResponse).GetResponseStream(), CompressionMode.Decompress);
+                        System.IO.Stream zp_Stream = httpWebResponse.ContentEncoding == "gzip"
+                            ? (System.IO.Stream)new GZipStream(((WebResponse)httpWebResponse).GetResponseStream(), CompressionMode.Decompress)
+                            : new DeflateStream(((WebResponse)httpWebResponse).GetResponseStream(), CompressionMode.Decompress);
                         while (true)
                         {
                             all = zp_Stream.Read(buff, 0, buff.Length);
@@ -99,6 +102,7 @@ namespace BasketballHelper
                     reStr = reStr.Replace("\r\n<!-- www.000webhost.com Analytics Code -->" + MyAPI.getStrbyIndex(reStr, "\r\n<!-- www.000webhost.com Analytics Code -->", "<!-- End Of Analytics Code -->\r\n") + "<!-- End Of Analytics Code -->\r\n", "");
                     SeverStr = httpWebResponse.ResponseUri.Authority;
                     ms.Close();
+                    functionReturnValue = true;
                 }
                 catch (Exception ex)
                 {
@@ -109,6 +113,11 @@ namespace BasketballHelper
             }
             finally
             {
+                // Closing the response also on a failed read gives its connection back to the pool.
+                if (httpWebResponse != null)
+                {
+                    httpWebResponse.Close();
+                }
                 httpWebResponse = null;
             }
             return functionReturnValue;

@@ -46,6 +46,19 @@ namespace BasketballHelper.Tests
         }
 
         [Fact]
+        public void ItemScreensRequestReportsWhetherItWasAnswered()
+        {
+            AccountData ad = m_standIns.SignIn("alpha");
+            byte[] body = new byte[0];
+            string text = "", server = "";
+            Assert.True(new MyWebRR().MySend_Recv("POST", m_server + "Bag.aspx", "para=1", ref body, ad.Cookies, ref text, true, true, ref server));
+            Assert.StartsWith("1*", text);
+            string dead = "http://127.0.0.1:" + StandInsRunning.FreePort() + "/Bag.aspx";
+            Assert.False(new MyWebRR().MySend_Recv("POST", dead, "para=1", ref body, ad.Cookies, ref text, true, true, ref server));
+            Assert.Equal("", text);
+        }
+
+        [Fact]
         public void BagListing()
         {
             BagEntity bag = GameBO.Bag_ListItems(m_server, m_standIns.SignIn("alpha"));
