@@ -1005,7 +1005,7 @@ namespace BasketballHelper
 
         /// <summary>
         /// Centres the mask in the parent, e.g. a 400x300 parent and a 200x100 mask give (100,100),
-        /// raises it above siblings, shows it, and keeps it centred on later parent resizes.
+        /// raises it above siblings, shows it, and keeps it centred on parent resizes until EndLoad.
         /// Nothing happens without a parent.
         /// </summary>
         public void BeginLoad()
@@ -1027,6 +1027,11 @@ namespace BasketballHelper
         public void EndLoad()
         {
             Visible = false;
+            // BeginLoad adds the handler each time, so it is taken off here.
+            if (m_Parent != null)
+            {
+                m_Parent.SizeChanged -= m_Parent_SizeChanged;
+            }
         }
 
         public void ChangeLoadingText(string strText)

@@ -175,11 +175,13 @@ namespace BasketballHelper
         IntPtr hgdiobj
         );
         [DllImport("user32.dll", CharSet = CharSet.Auto, SetLastError = true)]
+        private static extern int ReleaseDC(System.IntPtr hwnd, System.IntPtr hdc);
+        [DllImport("user32.dll", CharSet = CharSet.Auto, SetLastError = true)]
         private static extern bool SendMessage(System.IntPtr hWnd, uint Msg, System.IntPtr wParam, System.IntPtr lParam);
         [DllImport("user32.dll", CharSet = CharSet.Auto, SetLastError = true)]
         public static extern IntPtr SetCapture(int hWnd1, bool @bool);
         [DllImport("user32.dll", ExactSpelling = true, SetLastError = true)]
-        public static extern bool TrackMouseEvent(TRACKMOUSEEVENTSTRUCTURE tme);
+        public static extern bool TrackMouseEvent(ref TRACKMOUSEEVENTSTRUCTURE tme);
         #region 建立配置文件
         /// <summary>
         /// 建立配置文件
@@ -297,11 +299,15 @@ namespace BasketballHelper
                                 DeleteUrlCacheEntry(NextSourceUrlName);
                             }
                         }
+                        // The entry's strings live in its buffer, so it is freed only once they
+                        // have been read.
+                        Marshal.FreeHGlobal(NextBuffer);
                         if ((CacheHandle == IntPtr.Zero))
                             break;
                     }
                     FindCloseUrlCache(CacheHandle);
                 }
+                Marshal.FreeHGlobal(buffer);
             }
             catch
             {
@@ -361,8 +367,9 @@ namespace BasketballHelper
         {
             // Returns the text between the first sStr and the next eStr, or empty if sStr is
             // absent. Strings.Mid is 1-based, so sl is the 1-based position of the first character
-            // after sStr. Example: oStr "a[xy]b", sStr "[", eStr "]": IndexOf gives 1, so sl = 3.
-            // The "]" is found at 4, and Mid(oStr, 3, 2) gives "xy". If eStr is not found, the
+            // after sStr, and eStr is searched from its 0-based index sl - 1. Example: oStr "a[xy]b",
+            // sStr "[", eStr "]": IndexOf gives 1, so sl = 3. The "]" is found at 4, and
+            // Mid(oStr, 3, 2) gives "xy"; "a[]b]" gives "". If eStr is not found, the
             // negative length makes Mid throw, and the catch leaves the result empty.
             string temp=string.Empty;
             try
@@ -370,7 +377,7 @@ namespace BasketballHelper
                 if (oStr.IndexOf(sStr) >= 0)
                 {
                     int sl = oStr.IndexOf(sStr) + Strings.Len(sStr) + 1;
-                    int elen = oStr.IndexOf(eStr, sl);
+                    int elen = oStr.IndexOf(eStr, sl - 1);
                     temp=Strings.Mid(oStr, sl, elen - sl + 1);
                 }
             }
@@ -415,26 +422,37 @@ namespace BasketballHelper
             // PrintWindow draws the window into a memory bitmap, which is then copied into a
             // managed Bitmap. The size comes from Control.FromHandle, which returns null for
             // handles that do not belong to a control in this process. The null then throws, and
-            // the method returns null, as it does for any other failure.
+            // the method returns null, as it does for any other failure. On every path the memory
+            // DC is deleted first, which frees the bitmap selected into it for deletion, and the
+            // window DC is released.
+            System.IntPtr hscrdc = System.IntPtr.Zero;
+            System.IntPtr hmemdc = System.IntPtr.Zero;
+            System.IntPtr hbitmap = System.IntPtr.Zero;
             try
             {
-                System.IntPtr hscrdc = GetWindowDC(hwnd);
-                System.IntPtr hmemdc = MyAPI.CreateCompatibleDC(hscrdc);
+                hscrdc = GetWindowDC(hwnd);
+                hmemdc = MyAPI.CreateCompatibleDC(hscrdc);
                 Control ctl = Control.FromHandle(hwnd);
-                System.IntPtr hbitmap = MyAPI.CreateCompatibleBitmap(hscrdc, ctl.Width, ctl.Height);
+                hbitmap = MyAPI.CreateCompatibleBitmap(hscrdc, ctl.Width, ctl.Height);
                 MyAPI.SelectObject(hmemdc, hbitmap);
                 MyAPI.PrintWindow(hwnd, hmemdc, 0);
                 //转换为Image类型
                 Bitmap bmp = Bitmap.FromHbitmap(hbitmap);
-                MyAPI.DeleteObject(hbitmap);
-                MyAPI.DeleteDC(hmemdc);
-                MyAPI.DeleteDC(hscrdc);
                 ctl=null;
                 return bmp;
             }
             catch (Exception ex)
             {
                 return null;
+            }
+            finally
+            {
+                if (hmemdc != System.IntPtr.Zero)
+                    MyAPI.DeleteDC(hmemdc);
+                if (hbitmap != System.IntPtr.Zero)
+                    MyAPI.DeleteObject(hbitmap);
+                if (hscrdc != System.IntPtr.Zero)
+                    MyAPI.ReleaseDC(hwnd, hscrdc);
             }
         }
 
@@ -696,7 +714,7 @@ namespace BasketballHelper
             tUDT.dwFlags = System.Convert.ToUInt32(1);
             tUDT.hwndTrack = (IntPtr)hwnd;
             tUDT.dwHoverTime = 50;
-            TrackMouseEvent(tUDT);
+            TrackMouseEvent(ref tUDT);
             PostMessage((IntPtr)hwnd, 673, IntPtr.Zero, (IntPtr)MakeMouseLparam(X, Y));
         }
         /// <summary>
@@ -730,7 +748,8 @@ namespace BasketballHelper
             int len = strEnc.Length-1;
             for (i = 0; i <= len; i = i + 1)
             {
-                string currentEnc = strEnc.Substring(i, 1);
+                // A surrogate pair is taken whole, so its character is encoded as one.
+                string currentEnc = strEnc.Substring(i, char.IsSurrogatePair(strEnc, i) ? 2 : 1);
                 ch = Strings.Asc(currentEnc);
                 if ((ch >= 48 && ch <= 57) || (ch >= 65 && ch <= 90) || (ch >= 97 && ch <= 122))
                 {
@@ -750,6 +769,7 @@ namespace BasketballHelper
                        // PadLeft makes single-digit bytes two wide, so 0x0A becomes "%0A".
                        res=res+"%"+ Conversion.Hex(vbAsc).PadLeft(2, '0');
                     }
+                    i = i + currentEnc.Length - 1;
                 }
          }
          return res;
