@@ -468,7 +468,7 @@ namespace BasketballHelper
 
         public string GameMainUrl
         {
-            get { return GameUtil.AppendURL(fenlenexNUM.gameSever, "default.aspx"); }
+            get { return GameUtil.AppendURL(GameServerConfig.BaseUrl, "default.aspx"); }
         }
 
         public string NoticeText

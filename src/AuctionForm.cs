@@ -242,7 +242,7 @@ namespace BasketballHelper
             this.m_BroadcastMsg = this.txtBroadCast.Text;
             if (this.chkAutoBroadcast.Checked && (this.m_BroadcastMsg != "这里输入广播词"))
             {
-                GameBO.Message_BroadcastMsg(fenlenexNUM.gameSever, this.m_account, this.m_BroadcastMsg);
+                GameBO.Message_BroadcastMsg(GameServerConfig.BaseUrl, this.m_account, this.m_BroadcastMsg);
             }
         }
 
@@ -333,11 +333,11 @@ namespace BasketballHelper
                 {
                     return;
                 }
-                GameBO.Bag_SaleItem(fenlenexNUM.gameSever, this.m_account, this.m_item.ItemID, price, amount);
+                GameBO.Bag_SaleItem(GameServerConfig.BaseUrl, this.m_account, this.m_item.ItemID, price, amount);
             }
             if (flag && (this.m_BroadcastMsg != "这里输入广播词"))
             {
-                GameBO.Message_BroadcastMsg(fenlenexNUM.gameSever, this.m_account, this.m_BroadcastMsg);
+                GameBO.Message_BroadcastMsg(GameServerConfig.BaseUrl, this.m_account, this.m_BroadcastMsg);
                 this.timerAutoBroadcast.Enabled = true;
             }
             // Every sale restarts the countdown at "2:0:0"; the one-second timer runs only when

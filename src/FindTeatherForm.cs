@@ -26,7 +26,7 @@ namespace BasketballHelper
         {
             List<ChiefCoach> aa;
             aa = new List<ChiefCoach>();
-            GameBO.Employee_SearchChiefCoach(fenlenexNUM.gameSever, m_account, aa);
+            GameBO.Employee_SearchChiefCoach(GameServerConfig.BaseUrl, m_account, aa);
 
             List<ChiefCoach> myCC = new List<ChiefCoach>() ;
             aa.ForEach(d =>

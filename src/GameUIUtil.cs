@@ -13,9 +13,9 @@ using System.Windows.Forms;
 
 namespace BasketballHelper
 {
-    sealed class fenlenexNUM
+    sealed class GameServerConfig
     {
-        public static string gameSever;
+        public static string BaseUrl;
     }
     /// <summary>
     /// Combox运营商项目

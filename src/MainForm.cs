@@ -282,7 +282,7 @@ namespace BasketballHelper
             {
                 try
                 {
-                    GameBO.Account_LoginQZone(fenlenexNUM.gameSever, DataCenter.Current.AccountDatas[i]);
+                    GameBO.Account_LoginQZone(GameServerConfig.BaseUrl, DataCenter.Current.AccountDatas[i]);
                 }
                 catch (Exception ex)
                 {
@@ -490,7 +490,7 @@ namespace BasketballHelper
             AccountData ad = CurrentAccount;
             if (ad == null)
                 return;
-            BagEntity bag = GameBO.Bag_ListItems(fenlenexNUM.gameSever, ad);
+            BagEntity bag = GameBO.Bag_ListItems(GameServerConfig.BaseUrl, ad);
             m_bagAccount = ad;
             m_bagItems = bag.Items;
             groupBag.Text = string.Format("背包 - {0}", ad.LogAccountDisplay);

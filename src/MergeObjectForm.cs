@@ -304,7 +304,7 @@ namespace BasketballHelper
                     {
                         bRecvBody = new byte[0];
                         sResult = "";
-                        myWebRR.MySend_Recv("POST", fenlenexNUM.gameSever + "Bag.aspx", strPostData, ref bRecvBody, m_account.Cookies, ref strResult, true, true, ref sResult);
+                        myWebRR.MySend_Recv("POST", GameServerConfig.BaseUrl + "Bag.aspx", strPostData, ref bRecvBody, m_account.Cookies, ref strResult, true, true, ref sResult);
                         string[] s = strResult.Split('|');
                         // An empty answer, from a failed request, counts as a failed merge.
                         if (s.Length > 1 && s[0].Length >= 10)
@@ -347,7 +347,7 @@ namespace BasketballHelper
                     {
                         bRecvBody = new byte[0];
                         sResult = "";
-                        myWebRR.MySend_Recv("POST", fenlenexNUM.gameSever + "Bag.aspx", "para=15&prop1=" + itemId + "&prop2=" + itemId + "&luckcard=" + 3 + "&luckCareIDList=" + luckCardIdList
+                        myWebRR.MySend_Recv("POST", GameServerConfig.BaseUrl + "Bag.aspx", "para=15&prop1=" + itemId + "&prop2=" + itemId + "&luckcard=" + 3 + "&luckCareIDList=" + luckCardIdList
                             + "&isInsure=0&ComposeType=1&itemCount=" + itemCount, ref bRecvBody, m_account.Cookies, ref strResult, true, true, ref sResult);
                         string[] s = strResult.Split('|');
                         // An empty answer, from a failed request, counts as a failed merge.

@@ -92,7 +92,7 @@ namespace BasketballHelper
             {
                 // The train point value only decides whether training is tried; zero or less stops
                 // before any player is trained.
-                var trainPoint = GameBO.GetTrainPoint(fenlenexNUM.gameSever, m_currentAccount);
+                var trainPoint = GameBO.GetTrainPoint(GameServerConfig.BaseUrl, m_currentAccount);
                 if (trainPoint <= 0)
                 {
                     MessageBox.Show(this, "无法获取训练点， 请稍候再试", "提示");
@@ -111,7 +111,7 @@ namespace BasketballHelper
                     {
                         if (bTrainSuccess)
                         {
-                            var result = GameBO.Player_TrainToMaxAbility(fenlenexNUM.gameSever, m_currentAccount, player, indexs);
+                            var result = GameBO.Player_TrainToMaxAbility(GameServerConfig.BaseUrl, m_currentAccount, player, indexs);
                             bTrainSuccess = result.BoolResult;
                             sb.AppendLine(string.Format("{0}: {1}", player.Name, result.Message));
                         }
@@ -266,7 +266,7 @@ namespace BasketballHelper
         /// </summary>
         private void LoadLineup()
         {
-            m_lineup = GameBO.Player_ListPlayers(fenlenexNUM.gameSever, m_currentAccount, 0);
+            m_lineup = GameBO.Player_ListPlayers(GameServerConfig.BaseUrl, m_currentAccount, 0);
             if (m_lineup != null && m_lineup.Success)
             {
                 LineupOnLoaded(true, "");
@@ -401,19 +401,19 @@ namespace BasketballHelper
                     long MyAccountGold = 0;
                     // The destination account must hold enough gold for the whole batch; the gold
                     // reported back is shown if it does not.
-                    if (GameBO.CheckAccountGold(fenlenexNUM.gameSever, dad, totalSell, out MyAccountGold))
+                    if (GameBO.CheckAccountGold(GameServerConfig.BaseUrl, dad, totalSell, out MyAccountGold))
                     {
                         //调用密码输入框输入密码
-                        if (GameBO.Account_CheckTowPas(fenlenexNUM.gameSever, sad))
+                        if (GameBO.Account_CheckTowPas(GameServerConfig.BaseUrl, sad))
                         {
                             using (TowPasForm tp = new TowPasForm(sad.LogAccountDisplay))
                             if (tp.ShowDialog(this) == DialogResult.OK)
                             {
                                 var tWPass = tp.TowPassword;
-                                if (GameBO.Account_SubmitTowPas(fenlenexNUM.gameSever, sad, tWPass))
+                                if (GameBO.Account_SubmitTowPas(GameServerConfig.BaseUrl, sad, tWPass))
                                 {
                                     //重复检查是否需要输入密码
-                                    if (GameBO.Account_CheckTowPas(fenlenexNUM.gameSever, sad))
+                                    if (GameBO.Account_CheckTowPas(GameServerConfig.BaseUrl, sad))
                                     {
                                         MessageBox.Show(this, "密码错误", "提示");
                                         return;
@@ -434,16 +434,16 @@ namespace BasketballHelper
 
                         // The same second-password steps are done for the destination, after the
                         // source.
-                        if (GameBO.Account_CheckTowPas(fenlenexNUM.gameSever, dad))
+                        if (GameBO.Account_CheckTowPas(GameServerConfig.BaseUrl, dad))
                         {
                             using (TowPasForm tp = new TowPasForm(dad.LogAccountDisplay))
                             if (tp.ShowDialog(this) == DialogResult.OK)
                             {
                                 var tWPass = tp.TowPassword;
-                                if (GameBO.Account_SubmitTowPas(fenlenexNUM.gameSever, dad, tWPass))
+                                if (GameBO.Account_SubmitTowPas(GameServerConfig.BaseUrl, dad, tWPass))
                                 {
                                     //重复检查是否需要输入密码
-                                    if (GameBO.Account_CheckTowPas(fenlenexNUM.gameSever, dad))
+                                    if (GameBO.Account_CheckTowPas(GameServerConfig.BaseUrl, dad))
                                     {
                                         MessageBox.Show(this, "密码错误", "提示");
                                         return;
@@ -518,11 +518,11 @@ namespace BasketballHelper
             // a message.
             ResultEntity result = new ResultEntity();
             //挂出球员
-            ResultEntity r2 = GameBO.Player_Sale(fenlenexNUM.gameSever, adSrc, item, nUnitPrice);
+            ResultEntity r2 = GameBO.Player_Sale(GameServerConfig.BaseUrl, adSrc, item, nUnitPrice);
             if (r2.BoolResult)
             {
                 //买入球员
-                var r3 = GameBO.Player_Buy(fenlenexNUM.gameSever, adDest, item, nUnitPrice);
+                var r3 = GameBO.Player_Buy(GameServerConfig.BaseUrl, adDest, item, nUnitPrice);
                 if (!r3.BoolResult)
                 {
                     //第一次买入，一般会失败
@@ -531,7 +531,7 @@ namespace BasketballHelper
                     var iVal = r3.IntResult;
                     if (iVal == -13 || iVal == 0)
                     {
-                        r3 = GameBO.Player_Buy(fenlenexNUM.gameSever, adDest, item, nUnitPrice);
+                        r3 = GameBO.Player_Buy(GameServerConfig.BaseUrl, adDest, item, nUnitPrice);
                     }
                 }
 
@@ -546,7 +546,7 @@ namespace BasketballHelper
                     LogBO.MainLog.FatalFormat("{0} 买入失败, 开始撤销挂单! ({1})", adDest.LogAccountDisplay, r3.Message);
                     // Cancelling the listing is tried twice; if both tries fail, the message asks
                     // the user to check in the game, since the player may still be on the market.
-                    var r4 = GameBO.Player_CancelSale(fenlenexNUM.gameSever, adSrc, item);
+                    var r4 = GameBO.Player_CancelSale(GameServerConfig.BaseUrl, adSrc, item);
                     if (r4.BoolResult)
                     {
                         LogBO.MainLog.FatalFormat("{0} 球员挂单撤销成功 ({1})", adSrc.LogAccountDisplay, r4.Message);
@@ -556,7 +556,7 @@ namespace BasketballHelper
                     {
                         LogBO.MainLog.FatalFormat("{0} 球员挂单撤销失败!!! 重试一次 ({1})", adSrc.LogAccountDisplay, r4.Message);
 
-                        r4 = GameBO.Player_CancelSale(fenlenexNUM.gameSever, adSrc, item);
+                        r4 = GameBO.Player_CancelSale(GameServerConfig.BaseUrl, adSrc, item);
                         if (r4.BoolResult)
                         {
                             LogBO.MainLog.FatalFormat("{0} 球员挂单撤销成功 ({1})", adSrc.LogAccountDisplay, r4.Message);

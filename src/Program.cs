@@ -17,7 +17,7 @@ namespace BasketballHelper
             AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler(CurrentDomain_UnhandledException);
             Application.ThreadException += Application_ThreadException;
             AppDomain.CurrentDomain.ProcessExit += new EventHandler(CurrentDomain_ProcessExit);
-            fenlenexNUM.gameSever = ConfigurationManager.AppSettings["GameServer"];
+            GameServerConfig.BaseUrl = ConfigurationManager.AppSettings["GameServer"];
             DeleteUpdater(new ArgumentCollection(Environment.GetCommandLineArgs(), 1));
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);

@@ -149,21 +149,21 @@ namespace BasketballHelper
                     long nGold = 0;
                     // nGold receives the target's balance, which is shown in the message when it
                     // is too low.
-                    if (GameBO.CheckAccountGold(fenlenexNUM.gameSever, adDest, nGoldNeeded, out nGold))
+                    if (GameBO.CheckAccountGold(GameServerConfig.BaseUrl, adDest, nGoldNeeded, out nGold))
                     {
                         // A true result means the target still requires its second password. After
                         // submitting, the same check is repeated, and a still-true answer is
                         // treated as a wrong password.
-                        if (GameBO.Account_CheckTowPas(fenlenexNUM.gameSever, adDest))
+                        if (GameBO.Account_CheckTowPas(GameServerConfig.BaseUrl, adDest))
                         {
                             using (TowPasForm tpForm = new TowPasForm(adDest.LogAccountDisplay))
                             if (tpForm.ShowDialog(this) == DialogResult.OK)
                             {
                                 string strPas = tpForm.TowPassword;
 
-                                if (GameBO.Account_SubmitTowPas(fenlenexNUM.gameSever, adDest, strPas))
+                                if (GameBO.Account_SubmitTowPas(GameServerConfig.BaseUrl, adDest, strPas))
                                 {
-                                    if (GameBO.Account_CheckTowPas(fenlenexNUM.gameSever, adDest))
+                                    if (GameBO.Account_CheckTowPas(GameServerConfig.BaseUrl, adDest))
                                     {
                                         MessageBox.Show(this, "密码错误", "提示");
                                         return;
@@ -249,18 +249,18 @@ namespace BasketballHelper
                     // needed.
                     int nGoldNeeded = nUnitPrice * nAmount;
                     long nGold = 0;
-                    if (GameBO.CheckAccountGold(fenlenexNUM.gameSever, adDest, nGoldNeeded, out nGold))
+                    if (GameBO.CheckAccountGold(GameServerConfig.BaseUrl, adDest, nGoldNeeded, out nGold))
                     {
-                        if (GameBO.Account_CheckTowPas(fenlenexNUM.gameSever, adDest))
+                        if (GameBO.Account_CheckTowPas(GameServerConfig.BaseUrl, adDest))
                         {
                             using (TowPasForm tpForm = new TowPasForm(adDest.LogAccountDisplay))
                             if (tpForm.ShowDialog(this) == DialogResult.OK)
                             {
                                 string strPas = tpForm.TowPassword;
 
-                                if (GameBO.Account_SubmitTowPas(fenlenexNUM.gameSever, adDest, strPas))
+                                if (GameBO.Account_SubmitTowPas(GameServerConfig.BaseUrl, adDest, strPas))
                                 {
-                                    if (GameBO.Account_CheckTowPas(fenlenexNUM.gameSever, adDest))
+                                    if (GameBO.Account_CheckTowPas(GameServerConfig.BaseUrl, adDest))
                                     {
                                         MessageBox.Show(this, "密码错误", "提示");
                                         return;
@@ -320,25 +320,25 @@ namespace BasketballHelper
         {
             ResultEntity result = new ResultEntity();
 
-            ResultEntity sale = GameBO.Bag_SaleItem(fenlenexNUM.gameSever, adSrc, item.ItemID, nUnitPrice, nAmount);
+            ResultEntity sale = GameBO.Bag_SaleItem(GameServerConfig.BaseUrl, adSrc, item.ItemID, nUnitPrice, nAmount);
 
             if (sale.BoolResult)
             {
                 // Searches as the target for the newest listing by the source, with 0 passed as
                 // given. The search must run after the sale so the new listing exists to be found.
-                MarketItem mk = GameBO.Bag_SearchMyLastSoldItem(fenlenexNUM.gameSever, adDest, adSrc, 0);
+                MarketItem mk = GameBO.Bag_SearchMyLastSoldItem(GameServerConfig.BaseUrl, adDest, adSrc, 0);
 
                 if (mk != null)
                 {
                     // Buys the same amount that was listed; a single retry follows a failure.
-                    ResultEntity buy = GameBO.Bag_BuyItem(fenlenexNUM.gameSever, adDest, mk, nAmount);
+                    ResultEntity buy = GameBO.Bag_BuyItem(GameServerConfig.BaseUrl, adDest, mk, nAmount);
 
                     if (!buy.BoolResult)
                     {
                         LogBO.MainLog.FatalFormat("{0} 第一次买入失败! ({1})",
                             adDest.LogAccountDisplay, buy.Message);
 
-                        buy = GameBO.Bag_BuyItem(fenlenexNUM.gameSever, adDest, mk, nAmount);
+                        buy = GameBO.Bag_BuyItem(GameServerConfig.BaseUrl, adDest, mk, nAmount);
                     }
 
                     if (buy.BoolResult)
@@ -352,7 +352,7 @@ namespace BasketballHelper
                             adDest.LogAccountDisplay, buy.Message);
                         // Cancelling runs as the source, which owns the listing, so the item
                         // returns to the source's bag; a single retry follows a failure.
-                        ResultEntity resultCancel = GameBO.Bag_CancelTrade(fenlenexNUM.gameSever, adSrc, mk);
+                        ResultEntity resultCancel = GameBO.Bag_CancelTrade(GameServerConfig.BaseUrl, adSrc, mk);
 
                         if (resultCancel.BoolResult)
                         {
@@ -365,7 +365,7 @@ namespace BasketballHelper
                         {
                             LogBO.MainLog.FatalFormat("{0} 黑市挂单撤销失败!!! 重试一次({1})",
                                 adSrc.LogAccountDisplay, resultCancel.Message);
-                            resultCancel = GameBO.Bag_CancelTrade(fenlenexNUM.gameSever, adSrc, mk);
+                            resultCancel = GameBO.Bag_CancelTrade(GameServerConfig.BaseUrl, adSrc, mk);
 
                             if (resultCancel.BoolResult)
                             {

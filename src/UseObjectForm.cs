@@ -161,7 +161,7 @@ namespace BasketballHelper
                             {
                                 pageData = new byte[0];
                                 myErr = "";
-                                this.myweb.MySend_Recv("POST", fenlenexNUM.gameSever + "Default.aspx", "para=8&aii=" + this.m_item.ItemID.ToString(), ref pageData, this.m_currentAccount.Cookies, ref strWeb, true, true, ref myErr, "", false);
+                                this.myweb.MySend_Recv("POST", GameServerConfig.BaseUrl + "Default.aspx", "para=8&aii=" + this.m_item.ItemID.ToString(), ref pageData, this.m_currentAccount.Cookies, ref strWeb, true, true, ref myErr, "", false);
                                 strArray = strWeb.Split(new char[] { '*' });
                                 msg = "";
                                 if (strArray.Length > 1)
@@ -177,7 +177,7 @@ namespace BasketballHelper
                             {
                                 pageData = new byte[0];
                                 myErr = "";
-                                this.myweb.MySend_Recv("POST", fenlenexNUM.gameSever + "Bag.aspx", "para=6&aii=" + this.m_item.ItemID.ToString(), ref pageData, this.m_currentAccount.Cookies, ref strWeb, true, true, ref myErr, "", false);
+                                this.myweb.MySend_Recv("POST", GameServerConfig.BaseUrl + "Bag.aspx", "para=6&aii=" + this.m_item.ItemID.ToString(), ref pageData, this.m_currentAccount.Cookies, ref strWeb, true, true, ref myErr, "", false);
                                 strArray2 = strWeb.Split(new char[] { '*' });
                                 msg = "";
                                 if (strArray2.Length > 1)

@@ -11,7 +11,7 @@ namespace BasketballHelper.Tests
     public class GameBOTests : IDisposable
     {
         private readonly StandInsRunning m_standIns = new StandInsRunning();
-        private readonly string m_server = fenlenexNUM.gameSever;
+        private readonly string m_server = GameServerConfig.BaseUrl;
 
         public void Dispose()
         {

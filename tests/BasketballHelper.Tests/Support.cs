@@ -17,7 +17,7 @@ namespace BasketballHelper.Tests
 {
     /// <summary>
     /// Both stand-ins on free ports, fresh from game-data.json, with the program pointed at them
-    /// as its start does: the game server through fenlenexNUM.gameSever, the helper service
+    /// as its start does: the game server through GameServerConfig.BaseUrl, the helper service
     /// through serverlist.txt.
     /// </summary>
     public sealed class StandInsRunning : IDisposable
@@ -29,7 +29,7 @@ namespace BasketballHelper.Tests
         {
             Helper = new HelperServiceStandIn(FreePort());
             Game = new GameServerStandIn(FreePort(), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "game-data.json"));
-            fenlenexNUM.gameSever = Game.BaseUrl;
+            GameServerConfig.BaseUrl = Game.BaseUrl;
             PointHelperServiceAt(Helper.BaseUrl);
         }
 
@@ -52,7 +52,7 @@ namespace BasketballHelper.Tests
         public AccountData SignIn(string name)
         {
             AccountData ad = new AccountData() { AccountName = name, Password = Game.FindAccount(name).Password };
-            Assert.True(GameBO.Account_LoginQZone(fenlenexNUM.gameSever, ad).BoolResult);
+            Assert.True(GameBO.Account_LoginQZone(GameServerConfig.BaseUrl, ad).BoolResult);
             return ad;
         }
 
