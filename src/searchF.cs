@@ -274,11 +274,10 @@ namespace BasketballHelper
             ComboBox2.SelectedIndex = 0;
             ComboBox3.SelectedIndex = 0;
 
-            StringEnumerator tempLoopVar_StringEnumerator = BasketballHelper.Properties.Settings.Default.searchSET.GetEnumerator();
-            while (tempLoopVar_StringEnumerator.MoveNext())
+            StringEnumerator conditions = BasketballHelper.Properties.Settings.Default.searchSET.GetEnumerator();
+            while (conditions.MoveNext())
             {
-                var o = tempLoopVar_StringEnumerator.Current;
-                ListBox1.Items.Add(o);
+                ListBox1.Items.Add(conditions.Current);
             }
         }
 
