@@ -54,7 +54,7 @@ namespace BasketballHelper
                 return;
             }
 
-            MainForm main = My.MyProject.Forms.Form1;
+            MainForm main = My.MyProject.Forms.MainForm;
             main.FormClosed += new FormClosedEventHandler(main_FormClosed);
             main.Show();
         }

@@ -177,7 +177,7 @@ namespace BasketballHelper
             }
             // Target accounts come from the main form's grid: only rows with a non-empty "gm"
             // cell, whose Tag must hold a long for the cast.
-            foreach (DataGridViewRow r in BasketballHelper.My.MyProject.Forms.Form1.MainDataView.Rows)
+            foreach (DataGridViewRow r in BasketballHelper.My.MyProject.Forms.MainForm.MainDataView.Rows)
             {
                 if (!string.IsNullOrEmpty((string)r.Cells["gm"].Value))
                 {

@@ -40,10 +40,10 @@ namespace BasketballHelper.My
         internal sealed class MyForms
         {
             /// <summary>
-            /// Reading this public field directly never creates a form, unlike the Form1 property,
+            /// Reading this public field directly never creates a form, unlike the MainForm property,
             /// so it can be checked for null without side effects.
             /// </summary>
-            public MainForm m_Form1;
+            public MainForm m_MainForm;
 
             /// <summary>
             /// Holds the form types whose constructors are running on this thread; it is created on
@@ -52,22 +52,22 @@ namespace BasketballHelper.My
             [global::System.ThreadStatic]
             private static global::System.Collections.Hashtable m_FormBeingCreated;
 
-            public MainForm Form1
+            public MainForm MainForm
             {
                 [global::System.Diagnostics.DebuggerNonUserCode]
                 get
                 {
                     // Read-through: the field is replaced only when it is null or disposed, so a
                     // live form is returned unchanged.
-                    this.m_Form1 = MyProject.MyForms.Create__Instance__<MainForm>(this.m_Form1);
-                    return this.m_Form1;
+                    this.m_MainForm = MyProject.MyForms.Create__Instance__<MainForm>(this.m_MainForm);
+                    return this.m_MainForm;
                 }
                 [global::System.Diagnostics.DebuggerNonUserCode]
                 set
                 {
                     // Assigning the current value does nothing, assigning null disposes the form
                     // and clears the field, and any other value throws.
-                    if (this.m_Form1 != value)
+                    if (this.m_MainForm != value)
                     {
                         if (value != null)
                         {
@@ -75,7 +75,7 @@ namespace BasketballHelper.My
                         }
                         // Only reached with a non-null field, because the field differs from the
                         // value and the value is null, so the Dispose call always has an instance.
-                        this.Dispose__Instance__<MainForm>(ref this.m_Form1);
+                        this.Dispose__Instance__<MainForm>(ref this.m_MainForm);
                     }
                 }
             }

@@ -82,11 +82,11 @@ namespace BasketballHelper.Tests
             LoginForm login = Ui.Find<LoginForm>();
             Ui.Call(login, "OnLoginResult", new ResultEntity() { BoolResult = true });
             Assert.True(login.IsDisposed);
-            Assert.True(My.MyProject.Forms.Form1.Visible);
+            Assert.True(My.MyProject.Forms.MainForm.Visible);
             Assert.False(launch.IsDisposed);
-            Ui.WaitFor(() => My.MyProject.Forms.Form1.btnLogin.Enabled);
+            Ui.WaitFor(() => My.MyProject.Forms.MainForm.btnLogin.Enabled);
 
-            My.MyProject.Forms.Form1.Close();
+            My.MyProject.Forms.MainForm.Close();
             Assert.True(launch.IsDisposed);
         }
 

@@ -32,7 +32,7 @@ namespace BasketballHelper.Tests
         private void OpenWindow()
         {
             DataCenter.Current.NoticeText = "今晚维护";
-            m_main = My.MyProject.Forms.Form1;
+            m_main = My.MyProject.Forms.MainForm;
             m_main.Show();
             Ui.WaitFor(() => m_main.btnLogin.Enabled);
         }
