@@ -27,8 +27,7 @@ namespace BasketballHelper
   static class MyAPI
     {
         /// <summary>
-        /// Window message numbers for key input. myKeyClick posts 256 and 257 as literals, which
-        /// match these values.
+        /// Window message numbers for key input.
         /// </summary>
         public const int WM_KEYDOWN = 256;
         public const int WM_KEYUP = 257;
@@ -59,8 +58,7 @@ namespace BasketballHelper
         public const int WM_MOUSEHOVER = 673;
 
         /// <summary>
-        /// Flags for TRACKMOUSEEVENTSTRUCTURE.dwFlags. TraceMouseEvent uses the value 1, the same
-        /// as TME_HOVER.
+        /// Flags for TRACKMOUSEEVENTSTRUCTURE.dwFlags. TraceMouseEvent asks for TME_HOVER.
         /// </summary>
         public const int TME_HOVER = 1;
         public const int TME_LEAVE = 2;
@@ -71,9 +69,8 @@ namespace BasketballHelper
         public const int WM_SETCURSOR = 32;
 
         /// <summary>
-        /// wParam values for button-down messages, and myMouseClick posts them as literals 1 and 2.
-        /// VK_SPACE has the same value as WM_SETCURSOR, so its case in myMouseClick sends message
-        /// 32.
+        /// wParam values for button-down messages, as myMouseClick posts them. VK_SPACE has the
+        /// same value as WM_SETCURSOR, so its case in myMouseClick sends WM_SETCURSOR.
         /// </summary>
         public const int MK_LBUTTON = 1;
         public const int MK_RBUTTON = 2;
@@ -81,7 +78,7 @@ namespace BasketballHelper
         public const int VK_SPACE = 32;
 
         [DllImport("gdi32.dll")]
-        private static extern bool BitBlt(IntPtr hdcDest, int nXDest, int nYDest, int nWidth, int ByValnHeight, IntPtr hdcSrc, int nXSrc, int nYSrc, int dwRop);
+        private static extern bool BitBlt(IntPtr hdcDest, int nXDest, int nYDest, int nWidth, int nHeight, IntPtr hdcSrc, int nXSrc, int nYSrc, int dwRop);
         [DllImport("gdi32.dll", CharSet = CharSet.Auto, SetLastError = true)]
         private extern static int BitBlt(
         IntPtr hdcDest, // 目标设备的句柄
@@ -522,8 +519,8 @@ namespace BasketballHelper
         {
             // Both messages are posted rather than sent, so the call returns at once. The target
             // receives the key-down before the key-up.
-            PostMessage(hwd, 256, (IntPtr)Vkey, (IntPtr)MakeKeyLparam(Vkey, WM_KEYDOWN));
-            PostMessage(hwd, 257, (IntPtr)Vkey, (IntPtr)MakeKeyLparam(Vkey, WM_KEYUP));
+            PostMessage(hwd, WM_KEYDOWN, (IntPtr)Vkey, (IntPtr)MakeKeyLparam(Vkey, WM_KEYDOWN));
+            PostMessage(hwd, WM_KEYUP, (IntPtr)Vkey, (IntPtr)MakeKeyLparam(Vkey, WM_KEYUP));
         }
 
         /// <summary>
@@ -543,11 +540,11 @@ namespace BasketballHelper
             switch (button)
             {
                 case WM_MOUSEMOVE:
-                    PostMessage(Hwd, 512, (IntPtr.Zero), (IntPtr)MakeMouseLparam(x, y));
+                    PostMessage(Hwd, WM_MOUSEMOVE, (IntPtr.Zero), (IntPtr)MakeMouseLparam(x, y));
                     break;
                 case WM_LBUTTONDOWN:
-                    PostMessage(Hwd, 513, (IntPtr)1, (IntPtr)MakeMouseLparam(x, y));
-                    PostMessage(Hwd, 514, (IntPtr.Zero), (IntPtr)MakeMouseLparam(x, y));
+                    PostMessage(Hwd, WM_LBUTTONDOWN, (IntPtr)MK_LBUTTON, (IntPtr)MakeMouseLparam(x, y));
+                    PostMessage(Hwd, WM_LBUTTONUP, (IntPtr.Zero), (IntPtr)MakeMouseLparam(x, y));
                     break;
                 case WM_LBUTTONUP:
                 
@@ -556,13 +553,13 @@ namespace BasketballHelper
 
                     break;
                 case WM_RBUTTONUP:
-                    PostMessage(Hwd, 516, (IntPtr)2, (IntPtr)MakeMouseLparam(x, y));
-                    PostMessage(Hwd, 517, (IntPtr.Zero), (IntPtr)MakeMouseLparam(x, y));
+                    PostMessage(Hwd, WM_RBUTTONDOWN, (IntPtr)MK_RBUTTON, (IntPtr)MakeMouseLparam(x, y));
+                    PostMessage(Hwd, WM_RBUTTONUP, (IntPtr.Zero), (IntPtr)MakeMouseLparam(x, y));
                     break;
-                // VK_SPACE equals WM_SETCURSOR (32), so this case sends message 32 synchronously,
-                // with the window itself as wParam.
+                // VK_SPACE equals WM_SETCURSOR (32), so this case sends WM_SETCURSOR
+                // synchronously, with the window itself as wParam.
                 case VK_SPACE:
-                    SendMessage(Hwd, 32, Hwd, (IntPtr)33554433);
+                    SendMessage(Hwd, WM_SETCURSOR, Hwd, (IntPtr)33554433);
                     break;
 
             }
@@ -571,8 +568,8 @@ namespace BasketballHelper
             // coordinates. Passing back = false skips it.
             if (back == true)
             {
-                PostMessage(Hwd, 513, (IntPtr)1, (IntPtr)MakeMouseLparam(945, 595));
-                PostMessage(Hwd, 514, (IntPtr.Zero), (IntPtr)MakeMouseLparam(945, 595));
+                PostMessage(Hwd, WM_LBUTTONDOWN, (IntPtr)MK_LBUTTON, (IntPtr)MakeMouseLparam(945, 595));
+                PostMessage(Hwd, WM_LBUTTONUP, (IntPtr.Zero), (IntPtr)MakeMouseLparam(945, 595));
             }
             #endregion
         }
@@ -704,18 +701,18 @@ namespace BasketballHelper
             return tAdd;
         }
         /// <summary>
-        /// Asks for hover tracking (flag 1) with a 50 ms hover time on hwnd. It then posts message
-        /// 673 (WM_MOUSEHOVER) directly, with X and Y packed as for mouse messages.
+        /// Asks for hover tracking (TME_HOVER) with a 50 ms hover time on hwnd. It then posts
+        /// WM_MOUSEHOVER directly, with X and Y packed as for mouse messages.
         /// </summary>
         public static void TraceMouseEvent(int hwnd, int X, int Y)
         {
             TRACKMOUSEEVENTSTRUCTURE tUDT = new TRACKMOUSEEVENTSTRUCTURE();
             tUDT.cbSize = (uint)Marshal.SizeOf(tUDT.GetType());
-            tUDT.dwFlags = System.Convert.ToUInt32(1);
+            tUDT.dwFlags = TME_HOVER;
             tUDT.hwndTrack = (IntPtr)hwnd;
             tUDT.dwHoverTime = 50;
             TrackMouseEvent(ref tUDT);
-            PostMessage((IntPtr)hwnd, 673, IntPtr.Zero, (IntPtr)MakeMouseLparam(X, Y));
+            PostMessage((IntPtr)hwnd, WM_MOUSEHOVER, IntPtr.Zero, (IntPtr)MakeMouseLparam(X, Y));
         }
         /// <summary>
         /// Decodes the bytes as UTF-16 little-endian.
