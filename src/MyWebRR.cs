@@ -16,18 +16,17 @@ namespace BasketballHelper
         public bool MySend_Recv(string Method, string url, string Send_Data, ref byte[] Response, CookieContainer myCookieContainer, ref string reStr, bool autoRe, bool Gzip, ref string SeverStr, string @ref = "", bool il = false)
         //il为是否是图片
         {
-            bool functionReturnValue = false;
+            bool bSucceeded = false;
             HttpWebRequest httpWebRequest = default(HttpWebRequest);
             HttpWebResponse httpWebResponse = default(HttpWebResponse);
-            Encoding enc = null;
             try
             {
                 httpWebRequest = (HttpWebRequest)HttpWebRequest.Create(url);
             }
             catch (Exception ex)
             {
-                functionReturnValue = false;
-                return functionReturnValue;
+                bSucceeded = false;
+                return bSucceeded;
             }
             ServicePointManager.ServerCertificateValidationCallback = new RemoteCertificateValidationCallback(ValidateServerCertificate);
             httpWebRequest.Timeout = 120000;
@@ -48,18 +47,17 @@ namespace BasketballHelper
             }
             httpWebRequest.ContentType = "application/x-www-form-urlencoded";
             httpWebRequest.CookieContainer = myCookieContainer;
-            enc = new ASCIIEncoding();
             try
             {
                 try
                 {
-                    byte[] POST = enc.GetBytes(Send_Data);
+                    byte[] POST = new ASCIIEncoding().GetBytes(Send_Data);
                     if (Method == "POST")
                     {
                         httpWebRequest.ContentLength = POST.Length;
                         httpWebRequest.GetRequestStream().Write(POST, 0, POST.Length);
                     }
-                    httpWebResponse = (HttpWebResponse)((WebRequest)httpWebRequest).GetResponse();
+                    httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse();
                     myCookieContainer = httpWebRequest.CookieContainer;
                     byte[] buff = new byte[256];
                     System.IO.MemoryStream ms = new System.IO.MemoryStream();
@@ -68,8 +66,8 @@ namespace BasketballHelper
                     if (httpWebResponse.ContentEncoding == "gzip" || httpWebResponse.ContentEncoding == "deflate")
                     {
                         System.IO.Stream zp_Stream = httpWebResponse.ContentEncoding == "gzip"
-                            ? (System.IO.Stream)new GZipStream(((WebResponse)httpWebResponse).GetResponseStream(), CompressionMode.Decompress)
-                            : new DeflateStream(((WebResponse)httpWebResponse).GetResponseStream(), CompressionMode.Decompress);
+                            ? (System.IO.Stream)new GZipStream(httpWebResponse.GetResponseStream(), CompressionMode.Decompress)
+                            : new DeflateStream(httpWebResponse.GetResponseStream(), CompressionMode.Decompress);
                         while (true)
                         {
                             all = zp_Stream.Read(buff, 0, buff.Length);
@@ -84,7 +82,7 @@ namespace BasketballHelper
                     }
                     else
                     {
-                        System.IO.Stream _ReciveStream = ((WebResponse)httpWebResponse).GetResponseStream();
+                        System.IO.Stream _ReciveStream = httpWebResponse.GetResponseStream();
                         while (true)
                         {
                             all = _ReciveStream.Read(buff, 0, buff.Length);
@@ -102,13 +100,13 @@ namespace BasketballHelper
                     reStr = reStr.Replace("\r\n<!-- www.000webhost.com Analytics Code -->" + MyAPI.getStrbyIndex(reStr, "\r\n<!-- www.000webhost.com Analytics Code -->", "<!-- End Of Analytics Code -->\r\n") + "<!-- End Of Analytics Code -->\r\n", "");
                     SeverStr = httpWebResponse.ResponseUri.Authority;
                     ms.Close();
-                    functionReturnValue = true;
+                    bSucceeded = true;
                 }
                 catch (Exception ex)
                 {
                     reStr = "";
                     Response = null;
-                    functionReturnValue = false;
+                    bSucceeded = false;
                 }
             }
             finally
@@ -120,15 +118,13 @@ namespace BasketballHelper
                 }
                 httpWebResponse = null;
             }
-            return functionReturnValue;
+            return bSucceeded;
         }
 
         public object TestReg(string Mystr, string Regular)
         {
-            string str = Mystr;
-            string reg = Regular;
-            Regex MyReg = new Regex(reg, RegexOptions.IgnoreCase);
-            MatchCollection matches = MyReg.Matches(str);
+            Regex MyReg = new Regex(Regular, RegexOptions.IgnoreCase);
+            MatchCollection matches = MyReg.Matches(Mystr);
             if (matches.Count == 0)
             {
                 MyReg = null;
@@ -136,19 +132,15 @@ namespace BasketballHelper
                 return null;
             }
             string[,] tempStrs = new string[matches.Count - 1 + 1, 1];
-            tempStrs = new string[matches.Count - 1 + 1, MyReg.Match(str).Groups.Count - 1 + 1];
+            tempStrs = new string[matches.Count - 1 + 1, MyReg.Match(Mystr).Groups.Count - 1 + 1];
             int i = 0;
             int k = 0;
-            var _with1=matches;
-            for (i = 0; i <= _with1.Count - 1; i++)
+            for (i = 0; i <= matches.Count - 1; i++)
             {
-            {
-                var _with2 = Information.UBound(tempStrs, 2);
-                for (k = 0; k <= _with2; k++)
+                for (k = 0; k <= Information.UBound(tempStrs, 2); k++)
                 {
-                    tempStrs[i, k] = _with1[i].Groups[k].ToString();
+                    tempStrs[i, k] = matches[i].Groups[k].ToString();
                 }
-            }
             }
             MyReg = null;
             matches = null;
