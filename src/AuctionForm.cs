@@ -317,14 +317,14 @@ namespace BasketballHelper
             // the broadcast and timers still start.
             int price = (int)this.numUnitPrice.Value;
             int amount = (int)this.numAmount.Value;
-            int num3 = (int)this.numAuctionTimes.Value;
-            bool flag = this.chkAutoBroadcast.Checked;
-            bool flag2 = this.chkAutoReAuction.Checked;
+            int times = (int)this.numAuctionTimes.Value;
+            bool autoBroadcast = this.chkAutoBroadcast.Checked;
+            bool autoReAuction = this.chkAutoReAuction.Checked;
             this.m_BroadcastMsg = this.txtBroadCast.Text;
             // The countdown restarts before listing, so a tick while the loop runs only counts down
             // and starts no second run.
             this.lblTimer.Text = "2:0:0";
-            for (int i = 0; i < num3; i++)
+            for (int i = 0; i < times; i++)
             {
                 // Lets the window process messages between listings so it stays responsive; clicks
                 // made during the loop can run here, and a stop ends the run with its timers off.
@@ -335,7 +335,7 @@ namespace BasketballHelper
                 }
                 GameBO.Bag_SaleItem(GameServerConfig.BaseUrl, this.m_account, this.m_item.ItemID, price, amount);
             }
-            if (flag && (this.m_BroadcastMsg != "这里输入广播词"))
+            if (autoBroadcast && (this.m_BroadcastMsg != "这里输入广播词"))
             {
                 GameBO.Message_BroadcastMsg(GameServerConfig.BaseUrl, this.m_account, this.m_BroadcastMsg);
                 this.timerAutoBroadcast.Enabled = true;
@@ -343,7 +343,7 @@ namespace BasketballHelper
             // Every sale restarts the countdown at "2:0:0"; the one-second timer runs only when
             // automatic re-listing is ticked.
             this.lblTimer.Text = "2:0:0";
-            if (flag2)
+            if (autoReAuction)
             {
                 this.timerReAuction.Enabled = true;
             }

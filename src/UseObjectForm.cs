@@ -149,24 +149,23 @@ namespace BasketballHelper
                         string msg = "";
                        
                         this.lblProgressOk.Text = "0";
-                        int num2 = nMax;
-                        for (int i = 1; i <= num2; i++)
+                        for (int i = 1; i <= nMax; i++)
                         {
                             this.lblProgressOk.Text = i.ToString();
                             byte[] pageData;
                             string myErr;
-                            string[] strArray;
-                            string[] strArray2;
+                            string[] giftFields;
+                            string[] useFields;
                             if (this.m_item.IsGift)
                             {
                                 pageData = new byte[0];
                                 myErr = "";
                                 this.myweb.MySend_Recv("POST", GameServerConfig.BaseUrl + "Default.aspx", "para=8&aii=" + this.m_item.ItemID.ToString(), ref pageData, this.m_currentAccount.Cookies, ref strWeb, true, true, ref myErr, "", false);
-                                strArray = strWeb.Split(new char[] { '*' });
+                                giftFields = strWeb.Split(new char[] { '*' });
                                 msg = "";
-                                if (strArray.Length > 1)
+                                if (giftFields.Length > 1)
                                 {
-                                    msg = msg + (strArray[6] == "1" ? strArray[11][3] + "级" + strArray[3] : strArray[3]) + "\r\n";
+                                    msg = msg + (giftFields[6] == "1" ? giftFields[11][3] + "级" + giftFields[3] : giftFields[3]) + "\r\n";
                                 }
                                 else
                                 {
@@ -178,11 +177,11 @@ namespace BasketballHelper
                                 pageData = new byte[0];
                                 myErr = "";
                                 this.myweb.MySend_Recv("POST", GameServerConfig.BaseUrl + "Bag.aspx", "para=6&aii=" + this.m_item.ItemID.ToString(), ref pageData, this.m_currentAccount.Cookies, ref strWeb, true, true, ref myErr, "", false);
-                                strArray2 = strWeb.Split(new char[] { '*' });
+                                useFields = strWeb.Split(new char[] { '*' });
                                 msg = "";
-                                if (strArray2.Length > 1)
+                                if (useFields.Length > 1)
                                 {
-                                    msg = msg + strArray2[3] + "使用成功!\r\n";
+                                    msg = msg + useFields[3] + "使用成功!\r\n";
                                 }
                                 else
                                 {
