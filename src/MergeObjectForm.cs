@@ -259,7 +259,7 @@ namespace BasketballHelper
                 if (m_bIsMerging)
                 {
                     btnStartMerge.Text = "停止合成";
-                    combin2();
+                    RunMerge();
                     // The run is over, finished or stopped: the next click starts a new one.
                     m_bIsMerging = false;
                     btnStartMerge.Text = "开始合成";
@@ -273,7 +273,7 @@ namespace BasketballHelper
             {
             }
         }
-        private void combin2()
+        private void RunMerge()
         {
             byte[] bRecvBody;
             string sResult;
