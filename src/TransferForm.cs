@@ -187,13 +187,13 @@ namespace BasketballHelper
                         StringBuilder builder = new StringBuilder();
                         // Cleared on the first failed transfer. Every later item is then only
                         // reported as not moved, so one failure stops all further listings.
-                        bool nSaleResult = true;
+                        bool bSaleResult = true;
 
                         foreach (BagItem item in m_Items)
                         {
                             try
                             {
-                                if (!nSaleResult)
+                                if (!bSaleResult)
                                     builder.AppendFormat("{0}: 该物品未转移\n", item.DisplayName);
                                 else
                                 {
@@ -206,7 +206,7 @@ namespace BasketballHelper
                                     // Each item moves its full Amount at the shared unit price.
                                     ResultEntity result = this.TransferSingleItem(adSrc, adDest, item, nUnitPrice, item.Amount);
                                     if (!result.BoolResult)
-                                        nSaleResult = false;
+                                        bSaleResult = false;
 
                                     builder.AppendFormat("{0}: {1}\n", item.DisplayName, result.Message);
 
@@ -218,7 +218,7 @@ namespace BasketballHelper
                                 // The item may already be listed, so it gets a line in the report,
                                 // and as after a failure no later item is listed.
                                 LogBO.ExceptionLog.Error("转移物品异常", e1);
-                                nSaleResult = false;
+                                bSaleResult = false;
                                 builder.AppendFormat("{0}: 转移出现异常， 请尽快进入游戏确认\n", item.DisplayName);
                             }
                         }
@@ -242,8 +242,6 @@ namespace BasketballHelper
                         MessageBox.Show(this, "请先选择要转移的物品.", "提示");
                         return;
                     }
-
-                    string strErr = string.Empty;
 
                     // Uses the amount typed in numAmount, e.g. unit price 5 × amount 10 = 50 gold
                     // needed.
@@ -291,8 +289,7 @@ namespace BasketballHelper
                     }
                     else
                     {
-                        strErr = string.Format("目标账户明星点余额不足 ({0} 金币)， 无法转移", nGold);
-                        MessageBox.Show(this, strErr, "提示");
+                        MessageBox.Show(this, string.Format("目标账户明星点余额不足 ({0} 金币)， 无法转移", nGold), "提示");
                     }
 
 
