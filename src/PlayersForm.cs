@@ -339,11 +339,11 @@ namespace BasketballHelper
                 var v = item.Tag as PlayerEntity;
                 if (v.CanSold)
                 {
-                    validp.Add(item.Tag as PlayerEntity);
+                    validp.Add(v);
                 }
                 else
                 {
-                    errorp.Add(item.Tag as PlayerEntity);
+                    errorp.Add(v);
                 }
             }
             // The combo box holds only SimpleAccountEntity items, added in PlayersForm_Load.
@@ -363,10 +363,10 @@ namespace BasketballHelper
             {
                 // The destination account is looked up by name; both accounts must have a
                 // non-empty AccountName before going on.
-                AccountData dad = DataCenter.Current.GetAccountDataByName(strDestAccountName);
-                AccountData sad = m_currentAccount;
+                AccountData adDest = DataCenter.Current.GetAccountDataByName(strDestAccountName);
+                AccountData adSrc = m_currentAccount;
 
-                if (string.IsNullOrEmpty(dad.AccountName) || string.IsNullOrEmpty(sad.AccountName))
+                if (string.IsNullOrEmpty(adDest.AccountName) || string.IsNullOrEmpty(adSrc.AccountName))
                 {
                     MessageBox.Show(this, "异常暂时无法转移球员， 请联系卖家", "提示");
                     LogBO.MainLog.Error("转移球员， 目标账号或当前账号为空");
@@ -398,22 +398,22 @@ namespace BasketballHelper
                         return;
                     }
 
-                    long MyAccountGold = 0;
+                    long nGold = 0;
                     // The destination account must hold enough gold for the whole batch; the gold
                     // reported back is shown if it does not.
-                    if (GameBO.CheckAccountGold(GameServerConfig.BaseUrl, dad, totalSell, out MyAccountGold))
+                    if (GameBO.CheckAccountGold(GameServerConfig.BaseUrl, adDest, totalSell, out nGold))
                     {
                         //调用密码输入框输入密码
-                        if (GameBO.Account_CheckTowPas(GameServerConfig.BaseUrl, sad))
+                        if (GameBO.Account_CheckTowPas(GameServerConfig.BaseUrl, adSrc))
                         {
-                            using (TowPasForm tp = new TowPasForm(sad.LogAccountDisplay))
+                            using (TowPasForm tp = new TowPasForm(adSrc.LogAccountDisplay))
                             if (tp.ShowDialog(this) == DialogResult.OK)
                             {
                                 var tWPass = tp.TowPassword;
-                                if (GameBO.Account_SubmitTowPas(GameServerConfig.BaseUrl, sad, tWPass))
+                                if (GameBO.Account_SubmitTowPas(GameServerConfig.BaseUrl, adSrc, tWPass))
                                 {
                                     //重复检查是否需要输入密码
-                                    if (GameBO.Account_CheckTowPas(GameServerConfig.BaseUrl, sad))
+                                    if (GameBO.Account_CheckTowPas(GameServerConfig.BaseUrl, adSrc))
                                     {
                                         MessageBox.Show(this, "密码错误", "提示");
                                         return;
@@ -434,16 +434,16 @@ namespace BasketballHelper
 
                         // The same second-password steps are done for the destination, after the
                         // source.
-                        if (GameBO.Account_CheckTowPas(GameServerConfig.BaseUrl, dad))
+                        if (GameBO.Account_CheckTowPas(GameServerConfig.BaseUrl, adDest))
                         {
-                            using (TowPasForm tp = new TowPasForm(dad.LogAccountDisplay))
+                            using (TowPasForm tp = new TowPasForm(adDest.LogAccountDisplay))
                             if (tp.ShowDialog(this) == DialogResult.OK)
                             {
                                 var tWPass = tp.TowPassword;
-                                if (GameBO.Account_SubmitTowPas(GameServerConfig.BaseUrl, dad, tWPass))
+                                if (GameBO.Account_SubmitTowPas(GameServerConfig.BaseUrl, adDest, tWPass))
                                 {
                                     //重复检查是否需要输入密码
-                                    if (GameBO.Account_CheckTowPas(GameServerConfig.BaseUrl, dad))
+                                    if (GameBO.Account_CheckTowPas(GameServerConfig.BaseUrl, adDest))
                                     {
                                         MessageBox.Show(this, "密码错误", "提示");
                                         return;
@@ -475,7 +475,7 @@ namespace BasketballHelper
                                     sb.AppendFormat("{0}: 该球员未转移\n", item.Name);
                                     continue;
                                 }
-                                var r = TransferSinglePlayer(sad, dad, item, perSell);
+                                var r = TransferSinglePlayer(adSrc, adDest, item, perSell);
                                 if (!r.BoolResult)
                                 {
                                     bSaleSuccess = false;
@@ -499,7 +499,7 @@ namespace BasketballHelper
                     }
                     else
                     {
-                        MessageBox.Show(this, string.Format("目标账户明星点余额不足 ({0} 金币)， 无法转移", MyAccountGold), "提示");
+                        MessageBox.Show(this, string.Format("目标账户明星点余额不足 ({0} 金币)， 无法转移", nGold), "提示");
                         return;
                     }
                 }
@@ -518,24 +518,24 @@ namespace BasketballHelper
             // a message.
             ResultEntity result = new ResultEntity();
             //挂出球员
-            ResultEntity r2 = GameBO.Player_Sale(GameServerConfig.BaseUrl, adSrc, item, nUnitPrice);
-            if (r2.BoolResult)
+            ResultEntity sale = GameBO.Player_Sale(GameServerConfig.BaseUrl, adSrc, item, nUnitPrice);
+            if (sale.BoolResult)
             {
                 //买入球员
-                var r3 = GameBO.Player_Buy(GameServerConfig.BaseUrl, adDest, item, nUnitPrice);
-                if (!r3.BoolResult)
+                var buy = GameBO.Player_Buy(GameServerConfig.BaseUrl, adDest, item, nUnitPrice);
+                if (!buy.BoolResult)
                 {
                     //第一次买入，一般会失败
-                    LogBO.MainLog.FatalFormat("{0} 第一次买入失败! ({1})", adDest.LogAccountDisplay, r3.Message);
+                    LogBO.MainLog.FatalFormat("{0} 第一次买入失败! ({1})", adDest.LogAccountDisplay, buy.Message);
                     // The buy is retried once, but only for these two result codes.
-                    var iVal = r3.IntResult;
+                    var iVal = buy.IntResult;
                     if (iVal == -13 || iVal == 0)
                     {
-                        r3 = GameBO.Player_Buy(GameServerConfig.BaseUrl, adDest, item, nUnitPrice);
+                        buy = GameBO.Player_Buy(GameServerConfig.BaseUrl, adDest, item, nUnitPrice);
                     }
                 }
 
-                if (r3.BoolResult)
+                if (buy.BoolResult)
                 {
                     result.Message = "球员转移成功， 请刷新查看";
                     result.BoolResult = true;
@@ -543,29 +543,29 @@ namespace BasketballHelper
                 else
                 {
                     //判断买入是否失败
-                    LogBO.MainLog.FatalFormat("{0} 买入失败, 开始撤销挂单! ({1})", adDest.LogAccountDisplay, r3.Message);
+                    LogBO.MainLog.FatalFormat("{0} 买入失败, 开始撤销挂单! ({1})", adDest.LogAccountDisplay, buy.Message);
                     // Cancelling the listing is tried twice; if both tries fail, the message asks
                     // the user to check in the game, since the player may still be on the market.
-                    var r4 = GameBO.Player_CancelSale(GameServerConfig.BaseUrl, adSrc, item);
-                    if (r4.BoolResult)
+                    var resultCancel = GameBO.Player_CancelSale(GameServerConfig.BaseUrl, adSrc, item);
+                    if (resultCancel.BoolResult)
                     {
-                        LogBO.MainLog.FatalFormat("{0} 球员挂单撤销成功 ({1})", adSrc.LogAccountDisplay, r4.Message);
-                        result.Message = string.Format("球员转移失败 (错误:{0})，已撤销挂单， 请刷新查看", r3.Message);
+                        LogBO.MainLog.FatalFormat("{0} 球员挂单撤销成功 ({1})", adSrc.LogAccountDisplay, resultCancel.Message);
+                        result.Message = string.Format("球员转移失败 (错误:{0})，已撤销挂单， 请刷新查看", buy.Message);
                     }
                     else
                     {
-                        LogBO.MainLog.FatalFormat("{0} 球员挂单撤销失败!!! 重试一次 ({1})", adSrc.LogAccountDisplay, r4.Message);
+                        LogBO.MainLog.FatalFormat("{0} 球员挂单撤销失败!!! 重试一次 ({1})", adSrc.LogAccountDisplay, resultCancel.Message);
 
-                        r4 = GameBO.Player_CancelSale(GameServerConfig.BaseUrl, adSrc, item);
-                        if (r4.BoolResult)
+                        resultCancel = GameBO.Player_CancelSale(GameServerConfig.BaseUrl, adSrc, item);
+                        if (resultCancel.BoolResult)
                         {
-                            LogBO.MainLog.FatalFormat("{0} 球员挂单撤销成功 ({1})", adSrc.LogAccountDisplay, r4.Message);
-                            result.Message = string.Format("球员转移失败 (错误:{0})，已撤销挂单， 请刷新查看", r3.Message);
+                            LogBO.MainLog.FatalFormat("{0} 球员挂单撤销成功 ({1})", adSrc.LogAccountDisplay, resultCancel.Message);
+                            result.Message = string.Format("球员转移失败 (错误:{0})，已撤销挂单， 请刷新查看", buy.Message);
                         }
                         else
                         {
-                            LogBO.MainLog.FatalFormat("{0} 球员挂单撤销失败!!! 第二次 ({1})", adSrc.LogAccountDisplay, r4.Message); 
-                            result.Message = string.Format("球员转移失败 (错误:{0})，撤销球员挂单失败(错误:{1})， 请尽快进入游戏确认", r3.Message, r4.Message);
+                            LogBO.MainLog.FatalFormat("{0} 球员挂单撤销失败!!! 第二次 ({1})", adSrc.LogAccountDisplay, resultCancel.Message); 
+                            result.Message = string.Format("球员转移失败 (错误:{0})，撤销球员挂单失败(错误:{1})， 请尽快进入游戏确认", buy.Message, resultCancel.Message);
                         }
                     }
                 }
@@ -573,7 +573,7 @@ namespace BasketballHelper
             else
             {
                 // Nothing else is attempted when the listing fails.
-                result.Message = string.Format("卖出失败: {0}", r2.Message);
+                result.Message = string.Format("卖出失败: {0}", sale.Message);
             }
 
             return result;
