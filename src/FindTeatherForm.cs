@@ -16,27 +16,27 @@ namespace BasketballHelper
 
         private void FindTeatherForm_Load(object sender, EventArgs e)
         {
-            Thread t = new Thread(getA);
+            Thread t = new Thread(SearchChiefCoaches);
             t.Start();
         }
 
         private AccountData m_account;
 
-        private void getA()
+        private void SearchChiefCoaches()
         {
-            List<ChiefCoach> aa;
-            aa = new List<ChiefCoach>();
-            GameBO.Employee_SearchChiefCoach(GameServerConfig.BaseUrl, m_account, aa);
+            List<ChiefCoach> coaches;
+            coaches = new List<ChiefCoach>();
+            GameBO.Employee_SearchChiefCoach(GameServerConfig.BaseUrl, m_account, coaches);
 
-            List<ChiefCoach> myCC = new List<ChiefCoach>() ;
-            aa.ForEach(d =>
+            List<ChiefCoach> wantedCoaches = new List<ChiefCoach>() ;
+            coaches.ForEach(d =>
             {
                 if (d.MainAttackName == "外线进攻" && d.MainDefendName == "包夹内线")
                 {
-                    myCC.Add(d);
+                    wantedCoaches.Add(d);
                 }
             });
-            myCC.Sort((a, b) => {
+            wantedCoaches.Sort((a, b) => {
                 int va = a.MainDefend + a.MainAttack;
                 int vb = b.MainDefend + b.MainAttack;
                 if (va != vb)
