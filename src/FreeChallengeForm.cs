@@ -104,10 +104,10 @@ namespace BasketballHelper
     /// </summary>
     public class SimpleAccountEntity
     {
-        public SimpleAccountEntity(string strName, long lAccountID,string strAccountName)
+        public SimpleAccountEntity(string strName, long lGameID,string strAccountName)
         {
             this.Name = strName;
-            this.GameID = lAccountID;
+            this.GameID = lGameID;
             this.AccountName = strAccountName;
         }
 
