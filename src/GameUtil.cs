@@ -77,9 +77,9 @@ namespace BasketballHelper
         }
 
         //是否可以领取荣誉大赛的奖励
-        public static bool CanGetHonorAward(HonorAwardTimes src, int nCount)
+        public static bool CanGetHonorAward(HonorAwardTimes times, int nCount)
         {
-            switch (src)
+            switch (times)
             {
                 case HonorAwardTimes.None:
                 case HonorAwardTimes.First:
@@ -197,11 +197,11 @@ namespace BasketballHelper
         }
 
         //位置转换
-        public static string TranslatePlayerPosition(PlayerPosition player)
+        public static string TranslatePlayerPosition(PlayerPosition position)
         {
             string strPosition = "未知";
 
-            switch (player)
+            switch (position)
             {
                 case PlayerPosition.None:
                     strPosition = "未知";
@@ -308,13 +308,13 @@ namespace BasketballHelper
         }
 
         //根据UIN生成密码
-        public static string GenerateQQPassword(string strPassword, byte[] strUIN, string strVerify)
+        public static string GenerateQQPassword(string strPassword, byte[] uin, string strVerify)
         {
             byte[] u8_pwd = CryptoUtil.MD5Bin(strPassword, Encoding.ASCII);
-            List<byte> dy = new List<byte>();
-            dy.AddRange(u8_pwd);
-            dy.AddRange(strUIN);
-            string strUinResult = CryptoUtil.MD5(dy.ToArray()).ToUpper();
+            List<byte> pwdAndUin = new List<byte>();
+            pwdAndUin.AddRange(u8_pwd);
+            pwdAndUin.AddRange(uin);
+            string strUinResult = CryptoUtil.MD5(pwdAndUin.ToArray()).ToUpper();
             string passwordResult = CryptoUtil.MD5(strUinResult + strVerify.ToUpper()).ToUpper();
             return passwordResult;
         }
