@@ -91,17 +91,17 @@ namespace BasketballHelper
         /// </summary>
         public bool HasFlag(string strName, bool bIgnoreCase = true)
         {
-            bool flag = false;
+            bool bFound = false;
 
             foreach(var item in this)
             {
                 if(item.Name.Equals(strName, bIgnoreCase? StringComparison.OrdinalIgnoreCase: StringComparison.Ordinal) && item.IsFlag)
                 {
-                    flag = true;
+                    bFound = true;
                     break;
                 }
             }
-            return flag;
+            return bFound;
         }
 
         /// <summary>

@@ -457,16 +457,16 @@ namespace BasketballHelper
         /// KeyDown和KeyUp消息时lParam的参数
         /// </summary>
         /// <param name="VirtualKey"></param>
-        /// <param name="flag"></param>
+        /// <param name="msg"></param>
         /// <returns></returns>
-        private static int MakeKeyLparam(int VirtualKey, int flag)
+        private static int MakeKeyLparam(int VirtualKey, int msg)
         {
             // Packs a key-message lParam as hex digits. The top byte is 00 for a key-down or C0
             // otherwise. The next byte is the scan code that MapVirtualKey (type 0) gives for
             // VirtualKey. The low word is a repeat count of 1. Example: a scan code of 0x1E gives
             // 0x001E0001 for a key-down.
             string tempStr;
-            if (flag == WM_KEYDOWN)
+            if (msg == WM_KEYDOWN)
             {
                 tempStr = "00";
             }
